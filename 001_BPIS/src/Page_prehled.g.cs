@@ -1,0 +1,227 @@
+namespace BP_IS {
+    public class Page_prehled : System.Windows.Controls.Page, System.Windows.Markup.IComponentConnector {
+        int idSelectedRow;
+        System.Windows.Media.SolidColorBrush brushWhite = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.White);
+        System.Windows.Media.SolidColorBrush brushGrey = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(124, 124, 124));
+        internal System.Windows.Controls.Button smazat_button;
+        internal System.Windows.Controls.Button upravit_button;
+        internal System.Windows.Controls.Button pridat_button;
+        internal System.Windows.Controls.DataGrid gridPrehledy;
+        internal System.Windows.Controls.Label vydaje_label;
+        internal System.Windows.Controls.Label prijmy_label;
+        internal System.Windows.Controls.Label vysledek_label;
+        internal System.Windows.Controls.Border borderFiltr;
+        internal System.Windows.Controls.ComboBox comboBoxFilter;
+        internal System.Windows.Controls.TextBox textBoxFilter;
+        internal System.Windows.Controls.DatePicker vybrane_filter_datum;
+        private bool _contentLoaded;
+        public Page_prehled() {
+            InitializeComponent();
+        }
+        private void Page_Loaded(object sender, System.Windows.RoutedEventArgs e) {
+            db_localdabáze dataSet = (db_localdabáze)this.FindResource("db_localdabáze");
+            BP_IS.db_localdabázeTableAdapters.PlatbyTableAdapter platbyTableAdapter = new BP_IS.db_localdabázeTableAdapters.PlatbyTableAdapter();
+            platbyTableAdapter.FillByUzivatelePlatby(dataSet.Platby);
+            System.Windows.Data.CollectionViewSource platbyViewSource = (System.Windows.Data.CollectionViewSource)this.FindResource("platbyViewSource");
+            platbyViewSource.View.MoveCurrentToFirst();
+            prijmy_label.Content = platbyTableAdapter.SelectPrijmy();
+            vydaje_label.Content = platbyTableAdapter.SelectVydaje();
+            vysledek_label.Content = platbyTableAdapter.ScalarVyslednaHodnota();
+            vybrane_filter_datum.Visibility = System.Windows.Visibility.Hidden;
+            textBoxFilter.Visibility = System.Windows.Visibility.Hidden;
+            smazat_button.IsEnabled = false;
+            upravit_button.IsEnabled = false;
+            smazat_button.Foreground = brushGrey;
+            upravit_button.Foreground = brushGrey;
+        }
+        private void textBoxFilter_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e) {
+            searchByFilter();
+        }
+        private void CheckBox_Checked(object sender, System.Windows.RoutedEventArgs e) {
+            searchByFilter();
+        }
+        public void searchByFilter() {
+            db_localdabáze dataSet = (db_localdabáze)this.FindResource("db_localdabáze");
+            BP_IS.db_localdabázeTableAdapters.PlatbyTableAdapter platbyTableAdapter = new BP_IS.db_localdabázeTableAdapters.PlatbyTableAdapter();
+            if (comboBoxFilter.Text == "Popis") {
+                platbyTableAdapter.FillByFiltrPopis(dataSet.Platby, textBoxFilter.Text);
+            } else {
+                if (comboBoxFilter.Text == "Částka") {
+                    try {
+                        platbyTableAdapter.FillByFiltrCastka(dataSet.Platby, int.Parse(textBoxFilter.Text));
+                    } catch (System.Exception) {
+                    }
+                } else {
+                    if (comboBoxFilter.Text == "Datum realizace") {
+                        if (vybrane_filter_datum.SelectedDate.HasValue) {
+                            platbyTableAdapter.FillByFilterDatRealiz(dataSet.Platby, vybrane_filter_datum.SelectedDate.Value.ToShortDateString());
+                        }
+                    } else {
+                        if (comboBoxFilter.Text == "Jméno zaměstnance") {
+                            platbyTableAdapter.FillByFilterJmeno(dataSet.Platby, textBoxFilter.Text);
+                        } else {
+                            if (comboBoxFilter.Text == "Příjmení zaměstnance") {
+                                platbyTableAdapter.FillByFilterPrijmeni(dataSet.Platby, textBoxFilter.Text);
+                            } else {
+                                platbyTableAdapter.FillByUzivatelePlatby(dataSet.Platby);
+                            }
+                        }
+                    }
+                }
+            }
+            System.Windows.Data.CollectionViewSource platbyViewSource = (System.Windows.Data.CollectionViewSource)this.FindResource("platbyViewSource");
+            platbyViewSource.View.MoveCurrentToFirst();
+        }
+        private void comboBoxFilter_DropDownClosed(object sender, System.EventArgs e) {
+            if (comboBoxFilter.Text == "Popis") {
+                vybrane_filter_datum.Visibility = System.Windows.Visibility.Hidden;
+                textBoxFilter.Visibility = System.Windows.Visibility.Visible;
+                borderFiltr.Width = 490;
+                textBoxFilter.Text = "Vložte filtr";
+            }
+            if (comboBoxFilter.Text == "Částka") {
+                textBoxFilter.Text = "0";
+                vybrane_filter_datum.Visibility = System.Windows.Visibility.Hidden;
+                textBoxFilter.Visibility = System.Windows.Visibility.Visible;
+                borderFiltr.Width = 490;
+            }
+            if (comboBoxFilter.Text == "Datum realizace") {
+                vybrane_filter_datum.Visibility = System.Windows.Visibility.Visible;
+                textBoxFilter.Visibility = System.Windows.Visibility.Hidden;
+                borderFiltr.Width = 490;
+                textBoxFilter.Text = "Vložte filtr";
+            }
+            if (comboBoxFilter.Text == "Jméno zaměstnance") {
+                vybrane_filter_datum.Visibility = System.Windows.Visibility.Hidden;
+                textBoxFilter.Visibility = System.Windows.Visibility.Visible;
+                borderFiltr.Width = 490;
+                textBoxFilter.Text = "Vložte filtr";
+            }
+            if (comboBoxFilter.Text == "Příjmení zaměstnance") {
+                vybrane_filter_datum.Visibility = System.Windows.Visibility.Hidden;
+                textBoxFilter.Visibility = System.Windows.Visibility.Visible;
+                borderFiltr.Width = 490;
+                textBoxFilter.Text = "Vložte filtr";
+            }
+            if (comboBoxFilter.Text == "") {
+                vybrane_filter_datum.Visibility = System.Windows.Visibility.Hidden;
+                textBoxFilter.Visibility = System.Windows.Visibility.Hidden;
+                borderFiltr.Width = 312;
+            }
+            searchByFilter();
+        }
+        private void checkbox_filter_priorita_Unchecked(object sender, System.Windows.RoutedEventArgs e) {
+            searchByFilter();
+        }
+        private void textBoxFilter_GotFocus(object sender, System.Windows.RoutedEventArgs e) {
+            textBoxFilter.Text = "";
+        }
+        private void vybrane_filter_datum_SelectedDateChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e) {
+            searchByFilter();
+        }
+        private void textBoxFilter_IsVisibleChanged(object sender, System.Windows.DependencyPropertyChangedEventArgs e) {
+            if ((comboBoxFilter.Text=="Částka")) {
+            } else {
+                textBoxFilter.Text = "Vložte filtr";
+            }
+        }
+        private void gridPrehledy_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e) {
+            System.Windows.Controls.DataGrid grid = ((System.Windows.Controls.DataGrid)(sender));
+            System.Data.DataRowView selectedRow = (grid.SelectedItem as System.Data.DataRowView);
+            if ((selectedRow != null)) {
+                this.idSelectedRow = System.Convert.ToInt32(selectedRow[0].ToString());
+                smazat_button.IsEnabled = true;
+                upravit_button.IsEnabled = true;
+                smazat_button.Foreground = brushWhite;
+                upravit_button.Foreground = brushWhite;
+            }
+            else {
+                smazat_button.IsEnabled = false;
+                upravit_button.IsEnabled = false;
+                smazat_button.Foreground = brushGrey;
+                upravit_button.Foreground = brushGrey;
+            }
+        }
+        private void smazat_button_Click(object sender, System.Windows.RoutedEventArgs e) {
+            System.Windows.MessageBoxResult result = System.Windows.MessageBox.Show("Opravdu chcete vybraný záznam smazat ? Tato operace nejde vrátit.", "Smazat vybraný záznam ?", System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.Warning);
+            if ((result==System.Windows.MessageBoxResult.OK)) {
+                db_localdabáze db_localdabáze = ((db_localdabáze)(this.FindResource("db_localdabáze")));
+                BP_IS.db_localdabázeTableAdapters.PlatbyTableAdapter _PlatbyTableAdapter = new BP_IS.db_localdabázeTableAdapters.PlatbyTableAdapter();
+                try {
+                    _PlatbyTableAdapter.DeletePlatby(this.idSelectedRow);
+                    _PlatbyTableAdapter.FillByUzivatelePlatby(db_localdabáze.Platby);
+                    System.Windows.Data.CollectionViewSource platbyViewSource = ((System.Windows.Data.CollectionViewSource)(this.FindResource("platbyViewSource")));
+                    platbyViewSource.View.MoveCurrentToFirst();
+                    prijmy_label.Content = _PlatbyTableAdapter.SelectPrijmy();
+                    vydaje_label.Content = _PlatbyTableAdapter.SelectVydaje();
+                    vysledek_label.Content = _PlatbyTableAdapter.ScalarVyslednaHodnota();
+                }
+                catch (System.Exception ex) {
+                    System.Windows.MessageBox.Show("Záznam je používán i na jiném místě " + ex.Message, "Záznam nelze smazat", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
+                }
+            }
+        }
+        [System.Diagnostics.DebuggerNonUserCode()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        public void InitializeComponent() {
+            if (_contentLoaded) {
+                return;
+            }
+            _contentLoaded = true;
+            System.Uri resourceLocater = new System.Uri("/BP_IS;component/page_prehled.xaml", System.UriKind.Relative);
+            System.Windows.Application.LoadComponent(this, resourceLocater);
+        }
+        [System.Diagnostics.DebuggerNonUserCode()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
+            switch (connectionId)
+            {
+            case 1:
+            this.Loaded += new System.Windows.RoutedEventHandler(this.Page_Loaded);
+            return;
+            case 2:
+            this.smazat_button = ((System.Windows.Controls.Button)(target));
+            this.smazat_button.Click += new System.Windows.RoutedEventHandler(this.smazat_button_Click);
+            return;
+            case 3:
+            this.upravit_button = ((System.Windows.Controls.Button)(target));
+            return;
+            case 4:
+            this.pridat_button = ((System.Windows.Controls.Button)(target));
+            return;
+            case 5:
+            this.gridPrehledy = ((System.Windows.Controls.DataGrid)(target));
+            this.gridPrehledy.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.gridPrehledy_SelectionChanged);
+            return;
+            case 6:
+            this.vydaje_label = ((System.Windows.Controls.Label)(target));
+            return;
+            case 7:
+            this.prijmy_label = ((System.Windows.Controls.Label)(target));
+            return;
+            case 8:
+            this.vysledek_label = ((System.Windows.Controls.Label)(target));
+            return;
+            case 9:
+            this.borderFiltr = ((System.Windows.Controls.Border)(target));
+            return;
+            case 10:
+            this.comboBoxFilter = ((System.Windows.Controls.ComboBox)(target));
+            this.comboBoxFilter.DropDownClosed += new System.EventHandler(this.comboBoxFilter_DropDownClosed);
+            return;
+            case 11:
+            this.textBoxFilter = ((System.Windows.Controls.TextBox)(target));
+            this.textBoxFilter.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.textBoxFilter_TextChanged);
+            this.textBoxFilter.GotFocus += new System.Windows.RoutedEventHandler(this.textBoxFilter_GotFocus);
+            this.textBoxFilter.IsVisibleChanged += new System.Windows.DependencyPropertyChangedEventHandler(this.textBoxFilter_IsVisibleChanged);
+            return;
+            case 12:
+            this.vybrane_filter_datum = ((System.Windows.Controls.DatePicker)(target));
+            this.vybrane_filter_datum.SelectedDateChanged += new System.EventHandler<System.Windows.Controls.SelectionChangedEventArgs>(this.vybrane_filter_datum_SelectedDateChanged);
+            return;
+            }
+            this._contentLoaded = true;
+        }
+    }
+}
