@@ -45,6 +45,8 @@ namespace BP_IS
             this.prihlasenyMail = prihlasenyMail;
             mainWindow = new MainWindow(prihlasenyMail);
             InitializeComponent();
+            pridatPermice_button.Click += pridatPermice_button_Click;
+            upravitPermice_button.Click += upravitPermice_button_Click;
             // Set after InitializeComponent because the named controls do not exist before it.
             // This fires radiobutton_pouze_klienti_Checked before the page is loaded, so the
             // client table is already filled once here and again in Page_Loaded.
@@ -559,7 +561,6 @@ namespace BP_IS
             MessageBoxResult result = MessageBox.Show("Opravdu chcete vybraný záznam smazat ? Tato operace nejde vrátit.", "Smazat vybraný záznam ?", MessageBoxButton.OKCancel, MessageBoxImage.Warning);
             if (result == MessageBoxResult.OK)
             {
-                db_localdabáze db_LocaldabázeDataSet = ((db_localdabáze)(this.FindResource("db_localdabáze")));
                 PermiceTableAdapter db_LocaldabázeDataSetPermiceTableAdapter = new PermiceTableAdapter();
                 try
                 {
@@ -567,17 +568,37 @@ namespace BP_IS
                     // button is checked, which runs its handler and loads the same query a second
                     // time.
                     db_LocaldabázeDataSetPermiceTableAdapter.DeletePermice(idSelectedRowGrid2);
-                    db_LocaldabázeDataSetPermiceTableAdapter.FillByAktivniPermice(db_LocaldabázeDataSet.Permice);
-                    System.Windows.Data.CollectionViewSource permiceViewSource = ((System.Windows.Data.CollectionViewSource)(this.FindResource("permiceViewSource")));
-                    permiceViewSource.View.MoveCurrentToFirst();
-                    radiobutton_aktualní_permice.IsChecked = true;
-                    radiobutton_historiepermic.IsChecked = false;
+                    refreshGridPermice();
                 }
                 catch (Exception Ex)
                 {
                     MessageBox.Show("Záznam je používán i na jiném místě " + Ex.Message, "Záznam nelze smazat", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
             }
+        }
+
+        /// <summary>
+        /// Reloads the pass grid after a delete or a pass dialog.
+        /// </summary>
+        public void refreshGridPermice()
+        {
+            db_localdabáze db_LocaldabázeDataSet = ((db_localdabáze)(this.FindResource("db_localdabáze")));
+            PermiceTableAdapter db_LocaldabázeDataSetPermiceTableAdapter = new PermiceTableAdapter();
+            db_LocaldabázeDataSetPermiceTableAdapter.FillByAktivniPermice(db_LocaldabázeDataSet.Permice);
+            System.Windows.Data.CollectionViewSource permiceViewSource = ((System.Windows.Data.CollectionViewSource)(this.FindResource("permiceViewSource")));
+            permiceViewSource.View.MoveCurrentToFirst();
+            radiobutton_aktualní_permice.IsChecked = true;
+            radiobutton_historiepermic.IsChecked = false;
+        }
+
+        private void pridatPermice_button_Click(object sender, RoutedEventArgs e)
+        {
+            new DetailPermiceWindow(this, true).Show();
+        }
+
+        private void upravitPermice_button_Click(object sender, RoutedEventArgs e)
+        {
+            new DetailPermiceWindow(this, false, idSelectedRowGrid2).Show();
         }
     }
 }

@@ -7,6 +7,9 @@ using System.Windows.Input;
 
 namespace BP_IS
 {
+    /// <summary>
+    /// Interaction logic for MainWindow.xaml
+    /// </summary>
     public partial class MainWindow : Window
     {
         object selectedPage;
@@ -23,6 +26,9 @@ namespace BP_IS
         /// <summary>
         /// Stays true for every close except the logout path, so any other way of closing this
         /// window ends the process.
+        /// True means the window is closing for a reason other than logout, for example the X
+        /// button. Closing then ends the whole process. Logout sets this to false first, so the
+        /// login window it opens survives.
         /// </summary>
         private bool xButtonClick = true;
 
@@ -32,6 +38,8 @@ namespace BP_IS
             this.prihlasenyMail = prihlasenyMail;
 
             InitializeComponent();
+            // Main_screen_Loaded is also attached in XAML, so it runs twice on load. Each run
+            // navigates to the home page and queries the user three times.
             this.Loaded += Main_screen_Loaded;
             // Home starts highlighted because Loaded navigates to the home page. Settings starts
             // grey, its idle colour, unlike the green of the other items.
@@ -43,12 +51,15 @@ namespace BP_IS
             icon_nastaveni.Fill = brushGrey;
             // Must follow InitializeComponent, because the menu items and the resource that jeClen
             // looks up exist only once the XAML is loaded.
+            // This runs in the constructor, before the window is loaded. It performs a database
+            // query, so a lookup failure stops the window from being built.
             hidePrvkyByRole(jeClen(prihlasenyMail));
             // main_screen is this window's own x:Name, so the window sizes itself to its content.
             this.main_screen.SizeToContent = SizeToContent.WidthAndHeight;
 
 
         }
+        //Method for compare permissions of logged-in user
         public bool jeClen(string prihlasenyMailUzivatel)
         {
             db_localdatabáze db_localuzivatele = (db_localdatabáze)this.FindResource("db_localdabáze");
@@ -56,11 +67,16 @@ namespace BP_IS
             db_localdatabáze.UzivateleDataTable UzivateleDataTableMainScreen = db_localuzivatele.Uzivatele;
             // Fills the Uzivatele table of the window's DataSet resource with the user's row. The
             // check below reads a separate query result.
+            // This fills the shared DataSet resource's Uzivatele table. The result used below
+            // comes from a second, separate query.
             UzivateleTableAdapterMain.FillByPrihlasenyUzivatel(UzivateleDataTableMainScreen, prihlasenyMail);
 
             // Column 7 of the user's row decides the role. Only a stored false marks a member, so
             // a DBNull or true value leaves the full menu. Rows[0] throws IndexOutOfRangeException
             // when no user row matches the mail.
+            // Column 7 of the first row of the logged-in user decides membership. Only a value
+            // equal to boolean false makes this return true, which means a plain member. No
+            // matching row throws here, because Rows[0] does not exist.
             Boolean jeClen = UzivateleTableAdapterMain.GetDataByPrihlasenyUzivatel(prihlasenyMail).Rows[0][7].Equals(false);
             if (jeClen == true)
             {
@@ -77,8 +93,11 @@ namespace BP_IS
         /// Only hides and never shows again, so it relies on the role staying fixed for the life of
         /// this window. Hidden keeps the layout slot, so the items below do not move up.
         /// </summary>
+        //Method for hiding sub-categories in the menu accordint on the user permissions
         public void hidePrvkyByRole(Boolean jeClen)
         {
+            // Hidden keeps the space of the overview and members items in the list, so no gap
+            // closes up. False changes nothing, which leaves all items visible for admins.
             if (jeClen == true)
             {
                 prehled_item.Visibility = Visibility.Hidden;
@@ -102,6 +121,8 @@ namespace BP_IS
         }
         private void Main_screen_Loaded(object sender, RoutedEventArgs e) //Po nacteni mainwindow se hned nastavi page na domu
         {
+            // The frame starts on the home page, which matches the home item that the constructor
+            // highlights.
             this.frame.NavigationService.Navigate(new Page_domu(prihlasenyMail));
 
             db_localdatabáze db_localuzivatele = (db_localdatabáze)this.FindResource("db_localdabáze");
@@ -112,6 +133,8 @@ namespace BP_IS
             // columns in the DataSet shifts what these labels show. Each
             // GetDataByPrihlasenyUzivatel call runs its own query, so the header takes three
             // queries.
+            // Columns 1, 2 and 6 are shown as first name, surname and role. Each line runs its own
+            // query for the same user. Each one throws if no row matches.
             jmeno_top.Content = UzivateleTableAdapterMain.GetDataByPrihlasenyUzivatel(prihlasenyMail).Rows[0][1];
             prijmeni_top.Content = UzivateleTableAdapterMain.GetDataByPrihlasenyUzivatel(prihlasenyMail).Rows[0][2];
             role_top.Content = UzivateleTableAdapterMain.GetDataByPrihlasenyUzivatel(prihlasenyMail).Rows[0][6];
@@ -128,6 +151,8 @@ namespace BP_IS
         /// <summary>
         /// A click on an already selected item raises no Selected event, so this handler on the
         /// home border reloads the home page anyway.
+        /// Clicking the home border navigates even when the home item is already selected, in which
+        /// case Selected does not fire again.
         /// </summary>
         private void Border_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
@@ -138,6 +163,9 @@ namespace BP_IS
         /// Resets every item to its idle look: green text and icon with no background, except
         /// settings, which idles grey. Each Selected handler calls this first so that only the
         /// newly chosen item stays highlighted.
+        /// This resets every item to the unselected look. The settings item is reset to grey rather
+        /// than green, so it keeps its muted colour. Each Selected handler calls this first and
+        /// then applies green on white to its own item.
         /// </summary>
         public void defaultColorsMenu()
         {
@@ -181,6 +209,9 @@ namespace BP_IS
         /// Setting IsSelected to false raises no Selected event, so the colours set by
         /// defaultColorsMenu stay. With no item selected, the next click on any item, including the
         /// last one, raises Selected again.
+        /// Clearing IsSelected lets the same item raise Selected again the next time it is clicked.
+        /// Without this, returning from the profile page through the item that was last selected
+        /// would do nothing.
         /// </summary>
         public void UnSelectMenItems()
         {
@@ -196,7 +227,10 @@ namespace BP_IS
         }
         private void Domu_item_Selected(object sender, RoutedEventArgs e)
         {
+            // selectedPage is only assigned in this class and never read here.
             selectedPage = sender;
+
+            // Highlight the selected tab
 
             defaultColorsMenu();
 
@@ -251,6 +285,8 @@ namespace BP_IS
             kontakty_item.Background = brushGreen;
             text_kontakty.Foreground = brushWhite;
             icon_kontakty.Fill = brushWhite;
+            // Kontakty, Cleni and Nastaveni are built without the user's mail, unlike the other
+            // pages.
             this.frame.NavigationService.Navigate(new Page_kontakty());
         }
 
@@ -311,6 +347,10 @@ namespace BP_IS
 
         }
 
+        /// <summary>
+        /// The profile and logout icons use light green while the pointer is over them and green
+        /// otherwise.
+        /// </summary>
         private void icon_profile_MouseEnter(object sender, MouseEventArgs e)
         {
             icon_profile.Fill = brushLightGreen;
@@ -335,6 +375,8 @@ namespace BP_IS
         {
             // The profile page is not a menu item, so the menu is reset to idle and cleared here.
             // The page gets this window, whose public refreshUzivatele updates the header names.
+            // The profile page is not a menu item, so no item stays highlighted or selected while
+            // it is shown.
             this.frame.NavigationService.Navigate(new Page_profil(prihlasenyMail, this));
             defaultColorsMenu();
             UnSelectMenItems();
@@ -354,6 +396,7 @@ namespace BP_IS
         {
             // OK continues the logout and drops unsaved changes, as the message warns. Cancel
             // leaves the window open and unchanged.
+            // OK confirms the logout. Cancel leaves the window open and changes nothing.
             MessageBoxResult result = MessageBox.Show(this, "Všechny neuložené změny budou vráceny.", "Opravdu se chcete odhlásit ?", MessageBoxButton.OKCancel, MessageBoxImage.Warning);
 
             if (result == MessageBoxResult.OK)
@@ -361,6 +404,8 @@ namespace BP_IS
                 Window logout = new LogoutWindow();
                 // Cleared before Close so the Closing handler skips Environment.Exit. Otherwise
                 // the process would end and take the logout window with it.
+                // This must be set before Close, otherwise main_screen_Closing would call
+                // Environment.Exit and kill the new window too.
                 this.xButtonClick = false;
                 // Shown before this window closes, so the application still has an open window if
                 // it shuts down when its last window closes.
@@ -380,6 +425,8 @@ namespace BP_IS
             {
                 // Closing from the title bar ends the whole process with exit code 0, whatever
                 // other windows are open.
+                // Exit(0) stops the application at once, including any other windows that are
+                // open.
                 Environment.Exit(0);
             }
             else

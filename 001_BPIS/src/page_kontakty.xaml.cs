@@ -1,11 +1,5 @@
 namespace BP_IS {
-    public class Page_kontakty : System.Windows.Controls.Page, System.Windows.Markup.IComponentConnector {
-        internal System.Windows.Controls.DataGrid gridKontakty;
-        internal System.Windows.Controls.Border borderFiltr;
-        internal System.Windows.Controls.ComboBox comboBoxFilter;
-        internal System.Windows.Controls.TextBox textBoxFilter;
-        internal System.Windows.Controls.Label labelFiltr;
-        private bool _contentLoaded;
+    public partial class Page_kontakty : System.Windows.Controls.Page {
         public Page_kontakty() {
             InitializeComponent();
         }
@@ -97,47 +91,6 @@ namespace BP_IS {
                 borderFiltr.Width = 250;
             }
             searchByFilter();
-        }
-        [System.Diagnostics.DebuggerNonUserCode()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/BP_IS;component/page_kontakty.xaml", System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-        [System.Diagnostics.DebuggerNonUserCode()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-            this.Loaded += new System.Windows.RoutedEventHandler(this.Page_Loaded);
-            return;
-            case 2:
-            this.gridKontakty = ((System.Windows.Controls.DataGrid)(target));
-            return;
-            case 3:
-            this.borderFiltr = ((System.Windows.Controls.Border)(target));
-            return;
-            case 4:
-            this.comboBoxFilter = ((System.Windows.Controls.ComboBox)(target));
-            this.comboBoxFilter.DropDownClosed += new System.EventHandler(this.comboBoxFilter_DropDownClosed);
-            return;
-            case 5:
-            this.textBoxFilter = ((System.Windows.Controls.TextBox)(target));
-            this.textBoxFilter.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.textBoxFilter_TextChanged);
-            this.textBoxFilter.GotFocus += new System.Windows.RoutedEventHandler(this.textBoxFilter_GotFocus);
-            this.textBoxFilter.IsVisibleChanged += new System.Windows.DependencyPropertyChangedEventHandler(this.textBoxFilter_IsVisibleChanged);
-            return;
-            case 6:
-            this.labelFiltr = ((System.Windows.Controls.Label)(target));
-            return;
-            }
-            this._contentLoaded = true;
         }
     }
 }

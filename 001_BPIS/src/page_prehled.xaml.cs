@@ -1,21 +1,11 @@
 namespace BP_IS {
-    public class Page_prehled : System.Windows.Controls.Page, System.Windows.Markup.IComponentConnector {
+    public partial class Page_prehled : System.Windows.Controls.Page {
         int idSelectedRow;
         System.Windows.Media.SolidColorBrush brushWhite = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.White);
         System.Windows.Media.SolidColorBrush brushGrey = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(124, 124, 124));
-        internal System.Windows.Controls.Button smazat_button;
-        internal System.Windows.Controls.Button upravit_button;
-        internal System.Windows.Controls.Button pridat_button;
-        internal System.Windows.Controls.DataGrid gridPrehledy;
-        internal System.Windows.Controls.Label vydaje_label;
-        internal System.Windows.Controls.Label prijmy_label;
-        internal System.Windows.Controls.Label vysledek_label;
-        internal System.Windows.Controls.Border borderFiltr;
-        internal System.Windows.Controls.ComboBox comboBoxFilter;
-        internal System.Windows.Controls.TextBox textBoxFilter;
-        internal System.Windows.Controls.DatePicker vybrane_filter_datum;
-        private bool _contentLoaded;
-        public Page_prehled() {
+        string prihlasenyMail;
+        public Page_prehled(string prihlasenyMail) {
+            this.prihlasenyMail = prihlasenyMail;
             InitializeComponent();
         }
         private void Page_Loaded(object sender, System.Windows.RoutedEventArgs e) {
@@ -145,83 +135,31 @@ namespace BP_IS {
         private void smazat_button_Click(object sender, System.Windows.RoutedEventArgs e) {
             System.Windows.MessageBoxResult result = System.Windows.MessageBox.Show("Opravdu chcete vybraný záznam smazat ? Tato operace nejde vrátit.", "Smazat vybraný záznam ?", System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.Warning);
             if ((result==System.Windows.MessageBoxResult.OK)) {
-                db_localdabáze db_localdabáze = ((db_localdabáze)(this.FindResource("db_localdabáze")));
                 BP_IS.db_localdabázeTableAdapters.PlatbyTableAdapter _PlatbyTableAdapter = new BP_IS.db_localdabázeTableAdapters.PlatbyTableAdapter();
                 try {
                     _PlatbyTableAdapter.DeletePlatby(this.idSelectedRow);
-                    _PlatbyTableAdapter.FillByUzivatelePlatby(db_localdabáze.Platby);
-                    System.Windows.Data.CollectionViewSource platbyViewSource = ((System.Windows.Data.CollectionViewSource)(this.FindResource("platbyViewSource")));
-                    platbyViewSource.View.MoveCurrentToFirst();
-                    prijmy_label.Content = _PlatbyTableAdapter.SelectPrijmy();
-                    vydaje_label.Content = _PlatbyTableAdapter.SelectVydaje();
-                    vysledek_label.Content = _PlatbyTableAdapter.ScalarVyslednaHodnota();
+                    refreshGrid();
                 }
                 catch (System.Exception ex) {
                     System.Windows.MessageBox.Show("Záznam je používán i na jiném místě " + ex.Message, "Záznam nelze smazat", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
                 }
             }
         }
-        [System.Diagnostics.DebuggerNonUserCode()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/BP_IS;component/page_prehled.xaml", System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
+        public void refreshGrid() {
+            db_localdabáze db_localdabáze = ((db_localdabáze)(this.FindResource("db_localdabáze")));
+            BP_IS.db_localdabázeTableAdapters.PlatbyTableAdapter _PlatbyTableAdapter = new BP_IS.db_localdabázeTableAdapters.PlatbyTableAdapter();
+            _PlatbyTableAdapter.FillByUzivatelePlatby(db_localdabáze.Platby);
+            System.Windows.Data.CollectionViewSource platbyViewSource = ((System.Windows.Data.CollectionViewSource)(this.FindResource("platbyViewSource")));
+            platbyViewSource.View.MoveCurrentToFirst();
+            prijmy_label.Content = _PlatbyTableAdapter.SelectPrijmy();
+            vydaje_label.Content = _PlatbyTableAdapter.SelectVydaje();
+            vysledek_label.Content = _PlatbyTableAdapter.ScalarVyslednaHodnota();
         }
-        [System.Diagnostics.DebuggerNonUserCode()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-            this.Loaded += new System.Windows.RoutedEventHandler(this.Page_Loaded);
-            return;
-            case 2:
-            this.smazat_button = ((System.Windows.Controls.Button)(target));
-            this.smazat_button.Click += new System.Windows.RoutedEventHandler(this.smazat_button_Click);
-            return;
-            case 3:
-            this.upravit_button = ((System.Windows.Controls.Button)(target));
-            return;
-            case 4:
-            this.pridat_button = ((System.Windows.Controls.Button)(target));
-            return;
-            case 5:
-            this.gridPrehledy = ((System.Windows.Controls.DataGrid)(target));
-            this.gridPrehledy.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.gridPrehledy_SelectionChanged);
-            return;
-            case 6:
-            this.vydaje_label = ((System.Windows.Controls.Label)(target));
-            return;
-            case 7:
-            this.prijmy_label = ((System.Windows.Controls.Label)(target));
-            return;
-            case 8:
-            this.vysledek_label = ((System.Windows.Controls.Label)(target));
-            return;
-            case 9:
-            this.borderFiltr = ((System.Windows.Controls.Border)(target));
-            return;
-            case 10:
-            this.comboBoxFilter = ((System.Windows.Controls.ComboBox)(target));
-            this.comboBoxFilter.DropDownClosed += new System.EventHandler(this.comboBoxFilter_DropDownClosed);
-            return;
-            case 11:
-            this.textBoxFilter = ((System.Windows.Controls.TextBox)(target));
-            this.textBoxFilter.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.textBoxFilter_TextChanged);
-            this.textBoxFilter.GotFocus += new System.Windows.RoutedEventHandler(this.textBoxFilter_GotFocus);
-            this.textBoxFilter.IsVisibleChanged += new System.Windows.DependencyPropertyChangedEventHandler(this.textBoxFilter_IsVisibleChanged);
-            return;
-            case 12:
-            this.vybrane_filter_datum = ((System.Windows.Controls.DatePicker)(target));
-            this.vybrane_filter_datum.SelectedDateChanged += new System.EventHandler<System.Windows.Controls.SelectionChangedEventArgs>(this.vybrane_filter_datum_SelectedDateChanged);
-            return;
-            }
-            this._contentLoaded = true;
+        private void pridat_button_Click(object sender, System.Windows.RoutedEventArgs e) {
+            new DetailPlatbyWindow(this, prihlasenyMail, true).Show();
+        }
+        private void upravit_button_Click(object sender, System.Windows.RoutedEventArgs e) {
+            new DetailPlatbyWindow(this, prihlasenyMail, false, idSelectedRow).Show();
         }
     }
 }

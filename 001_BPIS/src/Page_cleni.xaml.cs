@@ -30,6 +30,10 @@ namespace BP_IS
         public Page_cleni()
         {
             InitializeComponent();
+            pridatCleni_button.Click += pridatCleni_button_Click;
+            upravitCleni_button.Click += upravitCleni_button_Click;
+            pridatPredplatne_button.Click += pridatPredplatne_button_Click;
+            upravitPredplatne_button.Click += upravitPredplatne_button_Click;
             // Checking this here raises radiobutton_vsichni_Checked right away, so the members
             // table is filled before Page_Loaded fills it again. This also puts the "all members"
             // option in place as the starting state.
@@ -396,21 +400,13 @@ namespace BP_IS
             if (vysledek == MessageBoxResult.OK)
             {
                 // Create an instance of the database table adapter of the data set
-                db_localdabáze dbNi = (db_localdabáze)this.FindResource("db_localdabáze");
                 db_localdabázeTableAdapters.UzivateleTableAdapter usersTableAdap = new db_localdabázeTableAdapters.UzivateleTableAdapter();
                 try
                 {
                     //Delete an item that is selected
                     usersTableAdap.DeleteUzivatele(idSelectedRow);
                     // Refresh the data
-                    usersTableAdap.FillByUzivateleARole(dbNi.Uzivatele);
-                    System.Windows.Data.CollectionViewSource usersViewSource = ((System.Windows.Data.CollectionViewSource)(this.FindResource("uzivateleViewSource")));
-                    usersViewSource.View.MoveCurrentToFirst();
-                    // Checking this option raises radiobutton_vsichni_Checked if it was not
-                    // checked yet. That loads the list once more and clears the filter combo box.
-                    radiobutton_vsichni.IsChecked = true;
-                    radiobutton_active_predplatne.IsChecked = false;
-                    radiobutton_clenovebezpredplatneho.IsChecked = false;
+                    refreshGridCleni();
                 }
                 catch (Exception ex)
                 {
@@ -427,26 +423,66 @@ namespace BP_IS
             if (vysledek == MessageBoxResult.OK)
             {
                 // Create an instance of the database table adapter of the data set
-                db_localdabáze dbNi = (db_localdabáze)this.FindResource("db_localdabáze");
                 db_localdabázeTableAdapters.PredplatneTableAdapter dtPredplTaben = new db_localdabázeTableAdapters.PredplatneTableAdapter();
                 try
                 {
                     //Delete an item that is selected
                     dtPredplTaben.DeletePredplatne(idSelectedRowGrid2);
                     // Refresh the data
-                    dtPredplTaben.FillByPredplatneAktivni(dbNi.Predplatne);
-                    System.Windows.Data.CollectionViewSource predplatneViewSource = ((System.Windows.Data.CollectionViewSource)(this.FindResource("predplatneViewSource")));
-                    predplatneViewSource.View.MoveCurrentToFirst();
-                    // Switching back to current subscriptions makes the options match the rows
-                    // just loaded.
-                    radiobutton_aktualní_predplatna.IsChecked = true;
-                    radiobutton_historieprepdl.IsChecked = false;
+                    refreshGridPredplatne();
                 }
                 catch (Exception ex)
                 {
                     System.Windows.MessageBox.Show("Záznam je používán i na jiném místě " + ex.Message, "Záznam nelze smazat", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
             }
+        }
+        /// <summary>
+        /// Reloads all members after a delete or a member dialog.
+        /// </summary>
+        public void refreshGridCleni()
+        {
+            db_localdabáze dbNi = (db_localdabáze)this.FindResource("db_localdabáze");
+            db_localdabázeTableAdapters.UzivateleTableAdapter usersTableAdap = new db_localdabázeTableAdapters.UzivateleTableAdapter();
+            usersTableAdap.FillByUzivateleARole(dbNi.Uzivatele);
+            System.Windows.Data.CollectionViewSource usersViewSource = ((System.Windows.Data.CollectionViewSource)(this.FindResource("uzivateleViewSource")));
+            usersViewSource.View.MoveCurrentToFirst();
+            // Checking this option raises radiobutton_vsichni_Checked if it was not
+            // checked yet. That loads the list once more and clears the filter combo box.
+            radiobutton_vsichni.IsChecked = true;
+            radiobutton_active_predplatne.IsChecked = false;
+            radiobutton_clenovebezpredplatneho.IsChecked = false;
+        }
+        /// <summary>
+        /// Reloads the current subscriptions after a delete or a subscription dialog.
+        /// </summary>
+        public void refreshGridPredplatne()
+        {
+            db_localdabáze dbNi = (db_localdabáze)this.FindResource("db_localdabáze");
+            db_localdabázeTableAdapters.PredplatneTableAdapter dtPredplTaben = new db_localdabázeTableAdapters.PredplatneTableAdapter();
+            dtPredplTaben.FillByPredplatneAktivni(dbNi.Predplatne);
+            System.Windows.Data.CollectionViewSource predplatneViewSource = ((System.Windows.Data.CollectionViewSource)(this.FindResource("predplatneViewSource")));
+            predplatneViewSource.View.MoveCurrentToFirst();
+            // Switching back to current subscriptions makes the options match the rows
+            // just loaded.
+            radiobutton_aktualní_predplatna.IsChecked = true;
+            radiobutton_historieprepdl.IsChecked = false;
+        }
+        private void pridatCleni_button_Click(object sender, RoutedEventArgs e)
+        {
+            new DetailUzivateleWindow(this, true).Show();
+        }
+        private void upravitCleni_button_Click(object sender, RoutedEventArgs e)
+        {
+            new DetailUzivateleWindow(this, false, idSelectedRow).Show();
+        }
+        private void pridatPredplatne_button_Click(object sender, RoutedEventArgs e)
+        {
+            new DetailPredplatneWindow(this, true).Show();
+        }
+        private void upravitPredplatne_button_Click(object sender, RoutedEventArgs e)
+        {
+            new DetailPredplatneWindow(this, false, idSelectedRowGrid2).Show();
         }
     }
 }
