@@ -351,6 +351,23 @@ namespace BP_IS.Tests
         }
 
         [Fact]
+        public void SeznamyPlniSloupceKtereTabulkaMaOdZacatku()
+        {
+            // The grids make their columns from the empty tables, before the pages fill them.
+            int[] predem = ds.Tables.Cast<DataTable>().Select(t => t.Columns.Count).ToArray();
+            uzivatele.FillByUzivateleARole(ds.Uzivatele);
+            new InformaceTableAdapter().FillByInformaceKoneUzivatele(ds.Informace);
+            new JizdyTableAdapter().FillByKnihaJizd(ds.Jizdy);
+            new KoneTableAdapter().Fill(ds.Kone);
+            klienti.Fill(ds.Klienti);
+            permice.FillByHistoriePermic(ds.Permice);
+            predplatne.FillByUzivateleVsechnyPredplatne(ds.Predplatne);
+            platby.FillByUzivatelePlatby(ds.Platby);
+            new SluzbyTableAdapter().Fill(ds.Sluzby);
+            Assert.Equal(predem, ds.Tables.Cast<DataTable>().Select(t => t.Columns.Count));
+        }
+
+        [Fact]
         public void SluzbaVlozenaUpravenaAVSeznamu()
         {
             Uzivatel("Sluzba", 1);

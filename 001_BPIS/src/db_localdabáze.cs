@@ -7,24 +7,40 @@ using Npgsql;
 namespace BP_IS
 {
     /// <summary>
-    /// The program's DataSet: one table for each list the pages show. The tables have no columns
-    /// of their own; each query brings its columns, and the callers read them by position.
+    /// The program's DataSet: one table for each list the pages show. The callers read the columns
+    /// by position, in the order of the queries.
     /// </summary>
     public class db_localdabáze : DataSet
     {
-        public UzivateleDataTable Uzivatele { get; } = new UzivateleDataTable { TableName = "Uzivatele" };
-        public InformaceDataTable Informace { get; } = new InformaceDataTable { TableName = "Informace" };
-        public JizdyDataTable Jizdy { get; } = new JizdyDataTable { TableName = "Jizdy" };
-        public KoneDataTable Kone { get; } = new KoneDataTable { TableName = "Kone" };
-        public KlientiDataTable Klienti { get; } = new KlientiDataTable { TableName = "Klienti" };
-        public PermiceDataTable Permice { get; } = new PermiceDataTable { TableName = "Permice" };
-        public PredplatneDataTable Predplatne { get; } = new PredplatneDataTable { TableName = "Predplatne" };
-        public PlatbyDataTable Platby { get; } = new PlatbyDataTable { TableName = "Platby" };
-        public SluzbyDataTable Sluzby { get; } = new SluzbyDataTable { TableName = "Sluzby" };
+        public UzivateleDataTable Uzivatele { get; } = Tabulka(new UzivateleDataTable(), "Uzivatele", "id:Int32 jmeno prijmeni email telefon role");
+        public InformaceDataTable Informace { get; } = Tabulka(new InformaceDataTable(), "Informace", "id:Int32 nadpis popis datumod:DateTime datumdo:DateTime prioritni:Boolean kun jmeno prijmeni");
+        public JizdyDataTable Jizdy { get; } = Tabulka(new JizdyDataTable(), "Jizdy", "id:Int32 casod:DateTime casdo:DateTime misto poznamka kun jmenoklienta prijmeniklienta jmenozamestnance prijmenizamestnance");
+        public KoneDataTable Kone { get; } = Tabulka(new KoneDataTable(), "Kone", "id:Int32 jmeno druh datumnarozeni:DateTime barva pohlavi poznamka");
+        public KlientiDataTable Klienti { get; } = Tabulka(new KlientiDataTable(), "Klienti", "id:Int32 jmeno prijmeni telefon email poznamka");
+        public PermiceDataTable Permice { get; } = Tabulka(new PermiceDataTable(), "Permice", "id:Int32 pocetjizd:Int32 platnostod:DateTime platnostdo:DateTime zaplaceno:Boolean id_klienta:Int32 prijmeni");
+        public PredplatneDataTable Predplatne { get; } = Tabulka(new PredplatneDataTable(), "Predplatne", "id:Int32 platnostod:DateTime platnostdo:DateTime zaplaceno:Boolean id_uzivatele:Int32 jmeno prijmeni");
+        public PlatbyDataTable Platby { get; } = Tabulka(new PlatbyDataTable(), "Platby", "id:Int32 castka:Double datum:DateTime popis vydaj:Boolean jmeno prijmeni");
+        public SluzbyDataTable Sluzby { get; } = Tabulka(new SluzbyDataTable(), "Sluzby", "id:Int32 datumod:DateTime datumdo:DateTime naplnprace pracoviste id_uzivatele:Int32 jmeno prijmeni");
 
         public db_localdabáze()
         {
             Tables.AddRange(new DataTable[] { Uzivatele, Informace, Jizdy, Kone, Klienti, Permice, Predplatne, Platby, Sluzby });
+        }
+
+        /// <summary>
+        /// Names the table and gives it the columns of its lists, in their order ("name:Type", text
+        /// where no type is given). A DataGrid makes its columns when it is first laid out, before
+        /// the page fills the table on Loaded. Tables from GetData… hold the query's own columns.
+        /// </summary>
+        private static T Tabulka<T>(T table, string nazev, string sloupce) where T : DataTable
+        {
+            table.TableName = nazev;
+            foreach (string sloupec in sloupce.Split(' '))
+            {
+                string[] cast = sloupec.Split(':');
+                table.Columns.Add(cast[0], cast.Length > 1 ? Type.GetType("System." + cast[1]) : typeof(string));
+            }
+            return table;
         }
 
         public class UzivateleDataTable : DataTable { public DataRow this[int index] => Rows[index]; }
