@@ -7,7 +7,7 @@ cd "$(dirname "$0")/.."
 if ! ls /usr/lib/postgresql/*/bin/initdb >/dev/null 2>&1; then
     apt-get update && apt-get install -y postgresql
 fi
-BIN=$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -1)
+BIN=$(dirname "$(ls /usr/lib/postgresql/*/bin/initdb | sort -V | tail -1)")
 
 dotnet build BP_IS.csproj
 
