@@ -263,7 +263,11 @@ namespace BP_IS.Tests
         public void PrehledPlatebFiltryASmazani()
         {
             int zamestnanec = Uzivatel("Prehled", 1);
+            double prijmy = Convert.ToDouble(platby.SelectPrijmy());
+            double vysledek = Convert.ToDouble(platby.ScalarVyslednaHodnota());
             platby.InsertPlatby(4321, new DateTime(2025, 1, 15).ToShortDateString(), "Kovar" + id, zamestnanec, false);
+            Assert.Equal(prijmy + 4321, Convert.ToDouble(platby.SelectPrijmy()), 6);
+            Assert.Equal(vysledek + 4321, Convert.ToDouble(platby.ScalarVyslednaHodnota()), 6);
             platby.FillByFiltrPopis(ds.Platby, "KOVAR" + id);
             DataRow radek = ds.Platby.Rows.Cast<DataRow>().Single();
             int platba = (int)radek[0];
