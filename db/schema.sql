@@ -97,6 +97,7 @@ CREATE TABLE Sluzby (
 -- Role 1 is Vedoucí (JeVedouci true), role 2 Člen (false).
 INSERT INTO Role (Nazev, JeVedouci) VALUES ('Vedoucí', true), ('Člen', false);
 
--- The first account; change its password under Profil after the first login.
+-- The first account, password admin (stored as "salt:hash", see UzivateleTableAdapter.HashHesla);
+-- change it under Profil after the first login.
 INSERT INTO Uzivatele (Jmeno, Prijmeni, Email, Telefon, ID_role, Heslo)
-VALUES ('Správce', 'Systému', 'admin@bpis.cz', '', 1, 'admin');
+VALUES ('Správce', 'Systému', 'admin@bpis.cz', '', 1, 'fGBd3o12USvF0oKLA0LY3Q==:5jCWi7Jl0ROV91ioOgGCRkUz5OxfggrtETWEiXH9V/k=');

@@ -67,7 +67,10 @@ namespace BP_IS.Tests
         {
             Uzivatel("Clenka", 2);
             DataRow clen = uzivatele.GetDataByPrihlasenyUzivatel(Mail("Clenka")).Rows[0];
-            Assert.Equal("heslo", clen[8]);
+            // Only the password's hash is stored; the login checks the typed password against it.
+            Assert.NotEqual("heslo", clen[8]);
+            Assert.True(UzivateleTableAdapter.OverHeslo("heslo", clen[8].ToString()));
+            Assert.False(UzivateleTableAdapter.OverHeslo("Heslo", clen[8].ToString()));
             Assert.True(clen[7].Equals(false));
             Assert.Equal("JClenka" + id, clen[1]);
             Assert.Equal("Clenka" + id, clen[2]);
@@ -75,6 +78,7 @@ namespace BP_IS.Tests
             DataRow vedouci = uzivatele.GetDataByPrihlasenyUzivatel("admin@bpis.cz").Rows[0];
             Assert.True(vedouci[7].Equals(true));
             Assert.Equal("Vedoucí", vedouci[6]);
+            Assert.True(UzivateleTableAdapter.OverHeslo("admin", vedouci[8].ToString()));
             Assert.Throws<IndexOutOfRangeException>(() => uzivatele.GetDataByPrihlasenyUzivatel(Mail("Nikdo")).Rows[0]);
         }
 
@@ -341,7 +345,7 @@ namespace BP_IS.Tests
             Assert.Equal(Den(30), @do.Substring(0, @do.IndexOf(' ')));
 
             Assert.Equal(1, uzivatele.UpdateHeslo("nove", Mail("Profil")));
-            Assert.Equal("nove", uzivatele.GetDataByPrihlasenyUzivatel(Mail("Profil")).Rows[0][8]);
+            Assert.True(UzivateleTableAdapter.OverHeslo("nove", uzivatele.GetDataByPrihlasenyUzivatel(Mail("Profil")).Rows[0][8].ToString()));
         }
 
         [Fact]
@@ -402,7 +406,7 @@ namespace BP_IS.Tests
             DataRow pred = uzivatele.GetDataByPrihlasenyUzivatel(Mail("Upravit"))[0];
             uzivatele.UpdateUzivateleFull("Nove" + id, "Novak" + id, pred[3].ToString(), "111222333", Convert.ToInt32(pred[5]), pred[8].ToString(), Convert.ToInt32(pred[0]));
             DataRow po = uzivatele.GetDataByPrihlasenyUzivatel(Mail("Upravit"))[0];
-            Assert.Equal(new object[] { pred[0], "Nove" + id, "Novak" + id, Mail("Upravit"), "111222333", 2, "Člen", false, "heslo" }, po.ItemArray);
+            Assert.Equal(new object[] { pred[0], "Nove" + id, "Novak" + id, Mail("Upravit"), "111222333", 2, "Člen", false, pred[8] }, po.ItemArray);
         }
 
         [Fact]
@@ -440,11 +444,12 @@ namespace BP_IS.Tests
             int uzivatel = Uzivatel("Novy", 1);
             DataRow radek = uzivatele.GetDataByID(uzivatel)[0];
             Assert.Equal(1, radek[5]);
-            Assert.Equal("heslo", radek[7]);
+            Assert.True(UzivateleTableAdapter.OverHeslo("heslo", radek[7].ToString()));
 
             uzivatele.UpdateUzivateleFull("Jiri" + id, "Novy" + id, Mail("Novy"), "603", 2, "jine", uzivatel);
             radek = uzivatele.GetDataByID(uzivatel)[0];
-            Assert.Equal(new object[] { uzivatel, "Jiri" + id, "Novy" + id, Mail("Novy"), "603", 2, "Člen", "jine" }, radek.ItemArray);
+            Assert.Equal(new object[] { uzivatel, "Jiri" + id, "Novy" + id, Mail("Novy"), "603", 2, "Člen" }, radek.ItemArray.Take(7));
+            Assert.True(UzivateleTableAdapter.OverHeslo("jine", radek[7].ToString()));
         }
 
         [Fact]

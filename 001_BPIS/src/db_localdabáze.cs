@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Globalization;
+using System.Security.Cryptography;
 using Npgsql;
 
 namespace BP_IS
@@ -139,10 +140,25 @@ namespace BP_IS.db_localdabázeTableAdapters
         public db_localdabáze.UzivateleDataTable GetDataByPrihlasenyUzivatel(string mail) => GetData<db_localdabáze.UzivateleDataTable>(Prihlaseny, mail);
         public db_localdabáze.UzivateleDataTable GetDataByID(int id) => GetData<db_localdabáze.UzivateleDataTable>("SELECT u.ID, u.Jmeno, u.Prijmeni, u.Email, u.Telefon, u.ID_role, r.Nazev AS Role, u.Heslo FROM Uzivatele u JOIN Role r ON r.ID = u.ID_role WHERE u.ID = $1", id);
         public db_localdabáze.UzivateleDataTable GetDataPridatUzivatelePrijmeni(string prijmeni) => GetData<db_localdabáze.UzivateleDataTable>("SELECT ID, Jmeno, Prijmeni FROM Uzivatele WHERE Prijmeni = $1 ORDER BY ID", prijmeni);
-        public int InsertUzivatel(string jmeno, string prijmeni, string email, string telefon, int idRole, string heslo) => Execute("INSERT INTO Uzivatele (Jmeno, Prijmeni, Email, Telefon, ID_role, Heslo) VALUES ($1, $2, $3, $4, $5, $6)", jmeno, prijmeni, email, telefon, idRole, heslo);
-        public int UpdateUzivateleFull(string jmeno, string prijmeni, string email, string telefon, int idRole, string heslo, int id) => Execute("UPDATE Uzivatele SET Jmeno = $1, Prijmeni = $2, Email = $3, Telefon = $4, ID_role = $5, Heslo = $6 WHERE ID = $7", jmeno, prijmeni, email, telefon, idRole, heslo, id);
-        public int UpdateHeslo(string heslo, string mail) => Execute("UPDATE Uzivatele SET Heslo = $1 WHERE Email = $2", heslo, mail);
+        public int InsertUzivatel(string jmeno, string prijmeni, string email, string telefon, int idRole, string heslo) => Execute("INSERT INTO Uzivatele (Jmeno, Prijmeni, Email, Telefon, ID_role, Heslo) VALUES ($1, $2, $3, $4, $5, $6)", jmeno, prijmeni, email, telefon, idRole, HashHesla(heslo));
+        /// <summary>The forms hand back the stored hash when the password is left as it was; it stays then.</summary>
+        public int UpdateUzivateleFull(string jmeno, string prijmeni, string email, string telefon, int idRole, string heslo, int id) => Execute("UPDATE Uzivatele SET Jmeno = $1, Prijmeni = $2, Email = $3, Telefon = $4, ID_role = $5, Heslo = CASE WHEN Heslo = $6 THEN Heslo ELSE $8 END WHERE ID = $7", jmeno, prijmeni, email, telefon, idRole, heslo, id, HashHesla(heslo));
+        public int UpdateHeslo(string heslo, string mail) => Execute("UPDATE Uzivatele SET Heslo = $1 WHERE Email = $2", HashHesla(heslo), mail);
         public int DeleteUzivatele(int id) => Execute("DELETE FROM Uzivatele WHERE ID = $1", id);
+
+        /// <summary>A password is stored as "salt:hash" (PBKDF2-SHA256, both Base64), never as its text.</summary>
+        public static string HashHesla(string heslo)
+        {
+            byte[] sul = RandomNumberGenerator.GetBytes(16);
+            return Convert.ToBase64String(sul) + ":" + Convert.ToBase64String(Rfc2898DeriveBytes.Pbkdf2(heslo, sul, 100000, HashAlgorithmName.SHA256, 32));
+        }
+
+        /// <summary>Whether the password typed matches the stored "salt:hash" of HashHesla.</summary>
+        public static bool OverHeslo(string heslo, string ulozene)
+        {
+            string[] cast = ulozene.Split(':');
+            return cast.Length == 2 && CryptographicOperations.FixedTimeEquals(Convert.FromBase64String(cast[1]), Rfc2898DeriveBytes.Pbkdf2(heslo, Convert.FromBase64String(cast[0]), 100000, HashAlgorithmName.SHA256, 32));
+        }
     }
 
     public class PredplatneTableAdapter : TableAdapterBase

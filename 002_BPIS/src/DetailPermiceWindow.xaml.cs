@@ -90,21 +90,23 @@ namespace BP_IS
                         throw new Exception("Datum platnosti od musí být menší nebo stejné než datum platnosti do");
                     }
 
-                    // Any failure in lookup or insert, not only an unknown surname, ends here with
-                    // the "client does not exist" message and the window stays open.
+                    // A failure in lookup or insert ends here and the window stays open: an unknown
+                    // surname shows "client does not exist", any other error its own message.
                     try
                     {
-                        // Takes the first column of the first row matching the surname; with no
-                        // match Rows[0] throws, and with several namesakes the first row wins.
-                        idKlienta = Convert.ToInt32(klientiTableAdapter.GetDataByPridatKlientaPrijmeni(textBoxPrijmeniKlienta.Text).Rows[0][0]);
+                        // Takes the first column of the row matching the surname; with no match
+                        // Rows[0] throws, and namesakes can't be told apart, so none is taken.
+                        db_localdabáze.KlientiDataTable klienti = klientiTableAdapter.GetDataByPridatKlientaPrijmeni(textBoxPrijmeniKlienta.Text);
+                        if (klienti.Rows.Count > 1) throw new Exception("Příjmení " + textBoxPrijmeniKlienta.Text + " má více klientů");
+                        idKlienta = Convert.ToInt32(klienti.Rows[0][0]);
                         // New passes always start with 10 rides. Dates are stored as
                         // ToShortDateString text, so their format follows the current culture.
                         permiceTableAdapter.InsertPermice(10, dataPickerOd_.SelectedDate.Value.ToShortDateString(), dataPickerDo.SelectedDate.Value.ToShortDateString(), checkboxZaplaceno.IsChecked.Value, idKlienta);
                         Close();
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-                        MessageBox.Show("Vybraný klient v systému neexistuje", "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Hand);
+                        MessageBox.Show(ex is IndexOutOfRangeException ? "Vybraný klient v systému neexistuje" : ex.Message, "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Hand);
                     }
                 }
                 catch (ArgumentNullException)
@@ -137,15 +139,20 @@ namespace BP_IS
 
                     try
                     {
-                        idKlienta = Convert.ToInt32(klientiTableAdapter.GetDataByPridatKlientaPrijmeni(textBoxPrijmeniKlienta.Text).Rows[0][0]);
+                        // With namesakes the pass keeps its own client while its surname is left as
+                        // it was; another surname must belong to one client only.
+                        db_localdabáze.KlientiDataTable klienti = klientiTableAdapter.GetDataByPridatKlientaPrijmeni(textBoxPrijmeniKlienta.Text);
+                        db_localdabáze.PermiceDataTable permice = permiceTableAdapter.GetDataByDataByID(idSelectedRowGrid2);
+                        if (klienti.Rows.Count > 1 && textBoxPrijmeniKlienta.Text != permice[0][6].ToString()) throw new Exception("Příjmení " + textBoxPrijmeniKlienta.Text + " má více klientů");
+                        idKlienta = Convert.ToInt32(klienti.Rows.Count > 1 ? permice[0][5] : klienti.Rows[0][0]);
                         // Ride count comes from the visible text box; an empty box makes
-                        // Convert.ToInt32 throw, which shows the "client does not exist" message.
+                        // Convert.ToInt32 throw, which shows its own message.
                         permiceTableAdapter.UpdatePermice(Convert.ToInt32(textBoxPocetJizd.Text), dataPickerOd_.SelectedDate.Value.ToShortDateString(), dataPickerDo.SelectedDate.Value.ToShortDateString(), checkboxZaplaceno.IsChecked.Value, idKlienta, idSelectedRowGrid2);
                         Close();
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-                        MessageBox.Show("Vybraný klient v systému neexistuje", "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Hand);
+                        MessageBox.Show(ex is IndexOutOfRangeException ? "Vybraný klient v systému neexistuje" : ex.Message, "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Hand);
                     }
                 }
                 catch (ArgumentNullException)

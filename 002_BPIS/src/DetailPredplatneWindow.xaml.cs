@@ -75,21 +75,23 @@ namespace BP_IS
                         throw new Exception("Datum platnosti od musí být menší nebo stejné než datum platnosti do");
                     }
 
-                    // Any failure here, lookup or database write, is reported as "member does not
-                    // exist" and leaves the window open.
+                    // A failure here leaves the window open: no match is reported as "member does
+                    // not exist", any other error, lookup or database write, with its own message.
                     try
                     {
-                        // The member is resolved by surname from the users table; the first
-                        // matching row's first column is taken as the id, and no match throws on
-                        // Rows[0].
-                        idClena = Convert.ToInt32(uzivateleTableAdapter.GetDataPridatUzivatelePrijmeni(textBoxPrijmeniClena.Text).Rows[0][0]);
+                        // The member is resolved by surname from the users table; the matching
+                        // row's first column is taken as the id, no match throws on Rows[0], and
+                        // namesakes can't be told apart, so none is taken.
+                        db_localdabáze.UzivateleDataTable clenove = uzivateleTableAdapter.GetDataPridatUzivatelePrijmeni(textBoxPrijmeniClena.Text);
+                        if (clenove.Rows.Count > 1) throw new Exception("Příjmení " + textBoxPrijmeniClena.Text + " má více členů");
+                        idClena = Convert.ToInt32(clenove.Rows[0][0]);
                         // Dates are stored as culture-dependent short-date text.
                         predplatneTableAdapter.InsertPredplatne(dataPickerOd.SelectedDate.Value.ToShortDateString(), dataPickerDo.SelectedDate.Value.ToShortDateString(), checkboxZaplaceno.IsChecked.Value, idClena);
                         Close();
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-                        MessageBox.Show("Vybraný člen v systému neexistuje", "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Hand);
+                        MessageBox.Show(ex is IndexOutOfRangeException ? "Vybraný člen v systému neexistuje" : ex.Message, "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Hand);
                     }
                 }
                 catch (ArgumentNullException)
@@ -122,15 +124,20 @@ namespace BP_IS
 
                     try
                     {
-                        idClena = Convert.ToInt32(uzivateleTableAdapter.GetDataPridatUzivatelePrijmeni(textBoxPrijmeniClena.Text).Rows[0][0]);
+                        // With namesakes the subscription keeps its own member while the surname is
+                        // left as it was; another surname must belong to one member only.
+                        db_localdabáze.UzivateleDataTable clenove = uzivateleTableAdapter.GetDataPridatUzivatelePrijmeni(textBoxPrijmeniClena.Text);
+                        db_localdabáze.PredplatneDataTable predplatne = predplatneTableAdapter.GetDataByDataByID(idSelectedRow);
+                        if (clenove.Rows.Count > 1 && textBoxPrijmeniClena.Text != predplatne[0][6].ToString()) throw new Exception("Příjmení " + textBoxPrijmeniClena.Text + " má více členů");
+                        idClena = Convert.ToInt32(clenove.Rows.Count > 1 ? predplatne[0][4] : clenove.Rows[0][0]);
                         // Overwrites the row idSelectedRow, including its member, with whoever the
                         // surname resolves to.
                         predplatneTableAdapter.UpdatePredplatne(dataPickerOd.SelectedDate.Value.ToShortDateString(), dataPickerDo.SelectedDate.Value.ToShortDateString(), checkboxZaplaceno.IsChecked.Value, idClena, idSelectedRow);
                         Close();
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-                        MessageBox.Show("Vybraný člen v systému neexistuje", "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Hand);
+                        MessageBox.Show(ex is IndexOutOfRangeException ? "Vybraný člen v systému neexistuje" : ex.Message, "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Hand);
                     }  
                 }
                 catch (ArgumentNullException)

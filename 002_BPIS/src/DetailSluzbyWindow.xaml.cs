@@ -61,9 +61,10 @@ namespace BP_IS
                     {
                         MessageBox.Show("Nejsou vyplněna všechna pole", "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Error);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-                        MessageBox.Show("Datum od nemůže být menší než datum do", "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Error);
+                        // An empty date picker has no Value; the other errors show their own message.
+                        MessageBox.Show(ex is InvalidOperationException ? "Nejsou vyplněna všechna pole" : ex.Message, "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Error);
                     }
                 }
                 else //není člen
@@ -82,14 +83,17 @@ namespace BP_IS
                                 throw new ArgumentNullException();
                             try
                             {
-                                int idUzivatele = Convert.ToInt32(uzivateleTableAdapter.GetDataPridatUzivatelePrijmeni(textBoxPracovnikPrijmeni.Text).Rows[0][0]);
+                                // Namesakes can't be told apart by the surname, so none is taken.
+                                db_localdabáze.UzivateleDataTable pracovnici = uzivateleTableAdapter.GetDataPridatUzivatelePrijmeni(textBoxPracovnikPrijmeni.Text);
+                                if (pracovnici.Rows.Count > 1) throw new Exception("Příjmení " + textBoxPracovnikPrijmeni.Text + " má více zaměstnanců");
+                                int idUzivatele = Convert.ToInt32(pracovnici.Rows[0][0]);
                                 
                                 sluzbyTableAdapter.InsertSluzba(dateOd, dateDo, textBoxNaplnPrace.Text, textBoxPracoviste.Text, idUzivatele);
                                 this.Close();
                             }
-                            catch (Exception)
+                            catch (Exception ex)
                             {
-                                MessageBox.Show("Vybraný zaměstnanec v systému neexistuje", "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Error);
+                                MessageBox.Show(ex is IndexOutOfRangeException ? "Vybraný zaměstnanec v systému neexistuje" : ex.Message, "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Error);
                             }
                         }
                         catch (ArgumentNullException)
@@ -152,14 +156,19 @@ namespace BP_IS
                                 throw new ArgumentNullException();
                             try
                             {
-                                int idUzivatele = Convert.ToInt32(uzivateleTableAdapter.GetDataPridatUzivatelePrijmeni(textBoxPracovnikPrijmeni.Text).Rows[0][0]);
+                                // With namesakes the duty keeps its own worker while the surname is left as
+                                // it was; another surname must belong to one worker only.
+                                db_localdabáze.UzivateleDataTable pracovnici = uzivateleTableAdapter.GetDataPridatUzivatelePrijmeni(textBoxPracovnikPrijmeni.Text);
+                                db_localdabáze.SluzbyDataTable sluzba = sluzbyTableAdapter.GetDataByDataBySluzby(idSelectedRow);
+                                if (pracovnici.Rows.Count > 1 && textBoxPracovnikPrijmeni.Text != sluzba[0][7].ToString()) throw new Exception("Příjmení " + textBoxPracovnikPrijmeni.Text + " má více zaměstnanců");
+                                int idUzivatele = Convert.ToInt32(pracovnici.Rows.Count > 1 ? sluzba[0][5] : pracovnici.Rows[0][0]);
 
                                 sluzbyTableAdapter.UpdateSluzby(dateOd, dateDo, textBoxNaplnPrace.Text, textBoxPracoviste.Text, idUzivatele, idSelectedRow);
                                 this.Close();
                             }
-                            catch (Exception)
+                            catch (Exception ex)
                             {
-                                MessageBox.Show("Vybraný zaměstnanec v systému neexistuje", "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Error);
+                                MessageBox.Show(ex is IndexOutOfRangeException ? "Vybraný zaměstnanec v systému neexistuje" : ex.Message, "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Error);
                             }
                         }
                         catch (ArgumentNullException)

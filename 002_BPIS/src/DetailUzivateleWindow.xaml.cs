@@ -50,7 +50,7 @@ namespace BP_IS
                         throw new FormatException();
                     if(passwordbox.Password != passwordboxZnovu.Password)
                     {
-                        throw new Exception("Hesla nejsou stejná");
+                        throw new Exception("Zadaná hesla nejsou stejná");
                     }
                     int jevedouci = 2; // 1 - vedoucí 2 - není vedoucí
                     if(checkboxJeVedouci.IsChecked == true) { jevedouci = 1; }
@@ -67,9 +67,9 @@ namespace BP_IS
                 {
                     MessageBox.Show("Pole emai musí obsahovat znak @", "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    MessageBox.Show("Zadaná hesla nejsou stejná", "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Error);
+                    MessageBox.Show(ex.Message, "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
                 finally
                 {
@@ -86,7 +86,7 @@ namespace BP_IS
                         throw new FormatException();
                     if (passwordbox.Password != passwordboxZnovu.Password)
                     {
-                        throw new Exception("Hesla nejsou stejná");
+                        throw new Exception("Zadaná hesla nejsou stejná");
                     }
                     int jevedouci = 2;
                     if (checkboxJeVedouci.IsChecked == true) { jevedouci = 1; }
@@ -102,9 +102,9 @@ namespace BP_IS
                 {
                     MessageBox.Show("Pole emai musí obsahovat znak @", "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    MessageBox.Show("Zadaná hesla nejsou stejná", "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Error);
+                    MessageBox.Show(ex.Message, "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
                 finally
                 {

@@ -35,7 +35,7 @@ namespace BP_IS
                 uzivateleTableAdapter.FillByPrihlasenyUzivatel(dbLocaldabáze.Uzivatele, loginTextbox.Text);
                 bool JeRazeni = uzivateleTableAdapter.GetDataByPrihlasenyUzivatel(loginTextbox.Text).Rows[0][7].Equals(false);
                 string heslo = uzivateleTableAdapter.GetDataByPrihlasenyUzivatel(loginTextbox.Text).Rows[0][8].ToString();
-                if (passwordTextbox.Password == heslo)
+                if (db_localdabázeTableAdapters.UzivateleTableAdapter.OverHeslo(passwordTextbox.Password, heslo))
                 {
                     MainWindow mainwindow = new MainWindow(loginTextbox.Text);
                     xButtonClick = false;

@@ -33,7 +33,7 @@ namespace BP_IS
       string stareHeslo = uzivateleTableAdapter.GetDataByPrihlasenyUzivatel(prihlasenyMail)[0][8].ToString();
       try
       {
-        if (stareHeslo == textBoxStareHeslo.Password)
+        if (UzivateleTableAdapter.OverHeslo(textBoxStareHeslo.Password, stareHeslo))
         {
           if (textBoxNoveHeslo.Password == textBoxNoveHesloZnovu.Password)
           {
@@ -48,16 +48,16 @@ namespace BP_IS
         }
         else
         {
-          throw new Exception();
+          throw new Exception("Staré heslo neodpovídá aktuálnímu heslo");
         }
       }
       catch (ArgumentException)
       {
         MessageBox.Show("Nové heslo a nové heslo se musí shodovat", "Heslo nelze aktualizovat", MessageBoxButton.OK, MessageBoxImage.Error);
       }
-      catch (Exception)
+      catch (Exception ex)
       {
-        MessageBox.Show("Staré heslo neodpovídá aktuálnímu heslo", "Heslo nelze aktualizovat", MessageBoxButton.OK, MessageBoxImage.Error);
+        MessageBox.Show(ex.Message, "Heslo nelze aktualizovat", MessageBoxButton.OK, MessageBoxImage.Error);
       }
     }
   }

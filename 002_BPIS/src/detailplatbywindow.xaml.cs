@@ -61,16 +61,16 @@ namespace BP_IS
                     try
                     {
                         // SelectedDate.Value throws when no date is picked, which the inner catch
-                        // reports as a missing required field. The date is stored as a
+                        // reports as a missing required field; other errors show their own message. The date is stored as a
                         // culture-dependent short date string.
                         platbyTableAdapter.InsertPlatby(Convert.ToDouble(textBoxCastka.Text), dataPickerDatum.SelectedDate.Value.ToShortDateString(), textBoxPopis.Text, IDuzivatele, cislo);
                         // The window closes only after a successful write, so the user can correct
                         // the input and confirm again.
                         this.Close();
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-                        MessageBox.Show("Musíte vyplnit všechna povinná pole", "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Error);
+                        MessageBox.Show(ex is InvalidOperationException ? "Musíte vyplnit všechna povinná pole" : ex.Message, "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Error);
                     }
                 }
                 catch (FormatException)
@@ -101,9 +101,9 @@ namespace BP_IS
                         platbyTableAdapter.UpdatePlatby(Convert.ToDouble(textBoxCastka.Text), dataPickerDatum.SelectedDate.Value.ToShortDateString(), textBoxPopis.Text, IDuzivatele, cislo, this.idSelectedRow);
                         this.Close();
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-                        MessageBox.Show("Musíte vyplnit všechna povinná pole", "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Error);
+                        MessageBox.Show(ex is InvalidOperationException ? "Musíte vyplnit všechna povinná pole" : ex.Message, "Záznam nelze vytvořit", MessageBoxButton.OK, MessageBoxImage.Error);
                     }
                 }
                 catch (FormatException)
