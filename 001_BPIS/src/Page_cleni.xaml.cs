@@ -165,7 +165,7 @@ namespace BP_IS
             {
                 db_localdabázeTableAdapters.UzivateleTableAdapter usersTableAdapter = new db_localdabázeTableAdapters.UzivateleTableAdapter();
                 // The current text box value is passed as the filter argument, including an empty
-                // string or the placeholder text.
+                // string; the placeholder runs no search.
                 usersTableAdapter.FillByFilterJmeno(dbNi.Uzivatele, textBoxFilter.Text);
                 System.Windows.Data.CollectionViewSource usersViewSource = ((System.Windows.Data.CollectionViewSource)(this.FindResource("uzivateleViewSource")));
                 usersViewSource.View.MoveCurrentToFirst();
@@ -236,18 +236,20 @@ namespace BP_IS
         }
         private void textBoxFilter_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
-            searchByFilter();
+            // The placeholder is no filter: hiding the box under a stale text field must not
+            // replace the list that a member option has just loaded.
+            if (textBoxFilter.Text != "Vložte filtr") searchByFilter();
         }
         private void textBoxFilter_GotFocus(object sender, RoutedEventArgs e)
         {
-            // Clearing the text raises TextChanged, so a search with an empty string runs as soon
-            // as the box gets focus.
-            textBoxFilter.Text = "";
+            // Only the placeholder is cleared, which raises TextChanged, so a search with an empty
+            // string runs as soon as the box gets focus; typed text stays.
+            if (textBoxFilter.Text == "Vložte filtr") textBoxFilter.Text = "";
         }
         private void textBoxFilter_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             // This runs every time the text box is shown or hidden. Setting the text raises
-            // TextChanged, so searchByFilter runs with this placeholder as the filter value.
+            // TextChanged, which runs no search for the placeholder.
             textBoxFilter.Text = "Vložte filtr";
         }
         private void comboBoxFilter_DropDownClosed(object sender, EventArgs e)
@@ -332,8 +334,8 @@ namespace BP_IS
                 radiobutton_clenovebezpredplatneho.IsChecked = false;
             }
             // The search runs every time the drop-down closes, even if the same item is picked
-            // again.
-            searchByFilter();
+            // again, unless a text field still shows the placeholder.
+            if (textBoxFilter.Visibility != System.Windows.Visibility.Visible || textBoxFilter.Text != "Vložte filtr") searchByFilter();
         }
         private void vybrane_filter_datum_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
         {

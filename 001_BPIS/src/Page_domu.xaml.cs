@@ -20,8 +20,6 @@ namespace BP_IS
         public Page_domu(string prihlasenyMail)
         {
             this.prihlasenyMail = prihlasenyMail;
-            // This MainWindow instance is used here only for the jeClen role check.
-            mainWindow = new MainWindow(prihlasenyMail);
             InitializeComponent();
         }
 
@@ -29,6 +27,8 @@ namespace BP_IS
         {
             // The role check decides which buttons exist for this user. A member gets no add, edit
             // or delete buttons.
+            // The MainWindow that hosts the page is used here only for the jeClen role check.
+            mainWindow = (MainWindow)Window.GetWindow(this);
             showPrvkyPodleRole(mainWindow.jeClen(prihlasenyMail));
             //Load data to schema db_localdabáze (Load informace_kone_uzivatele)
             db_localdabáze db_localdabázeDataSet = ((db_localdabáze)(this.FindResource("db_localdabáze")));
@@ -89,8 +89,9 @@ namespace BP_IS
         }
         private void textBoxFilter_TextChanged(object sender, TextChangedEventArgs e)
         {
-            // Each keystroke queries the database again with the current text.
-            searchByFilter();
+            // Each keystroke queries the database again with the current text; the placeholder is
+            // no filter.
+            if (textBoxFilter.Text != "Vložte filtr") searchByFilter();
         }
 
         private System.Windows.Media.SolidColorBrush brushWhite = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.White);
@@ -240,8 +241,9 @@ namespace BP_IS
                 textBoxFilter.Visibility = Visibility.Hidden;
                 borderFiltr.Width = 250;
             }
-            // The search reruns each time the drop-down closes, even if the choice did not change.
-            searchByFilter();
+            // The search reruns each time the drop-down closes, even if the choice did not change,
+            // unless a text filter still shows the placeholder.
+            if (textBoxFilter.Visibility != Visibility.Visible || textBoxFilter.Text != "Vložte filtr") searchByFilter();
         }
 
         private void checkbox_filter_priorita_Unchecked(object sender, RoutedEventArgs e)
@@ -251,9 +253,9 @@ namespace BP_IS
 
         private void textBoxFilter_GotFocus(object sender, RoutedEventArgs e)
         {
-            // Clearing the text also raises TextChanged, so focusing the box reruns the search
-            // with an empty filter value.
-            textBoxFilter.Text = "";
+            // Only the placeholder is cleared. That raises TextChanged, so focusing the box reruns
+            // the search with an empty filter value.
+            if (textBoxFilter.Text == "Vložte filtr") textBoxFilter.Text = "";
         }
 
         private void vybrane_filter_datum_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
@@ -263,9 +265,7 @@ namespace BP_IS
 
         private void textBoxFilter_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            // Setting the placeholder text raises TextChanged, so searchByFilter runs with this
-            // text as the filter value whenever the text box is shown or hidden under a text
-            // filter.
+            // Setting the placeholder text raises TextChanged, which runs no search for it.
             textBoxFilter.Text = "Vložte filtr";
         }
 

@@ -14,8 +14,7 @@ namespace BP_IS
     public partial class Page_klienti : Page
     {
         /// <summary>
-        /// Only used to call jeClen in Page_Loaded; the constructor builds a new MainWindow
-        /// instance for this, it is never shown from here.
+        /// Only used to call jeClen in Page_Loaded; it is the MainWindow that hosts this page.
         /// </summary>
         MainWindow mainWindow;
         string prihlasenyMail;
@@ -43,7 +42,6 @@ namespace BP_IS
         {
             
             this.prihlasenyMail = prihlasenyMail;
-            mainWindow = new MainWindow(prihlasenyMail);
             InitializeComponent();
             pridatPermice_button.Click += pridatPermice_button_Click;
             upravitPermice_button.Click += upravitPermice_button_Click;
@@ -64,6 +62,7 @@ namespace BP_IS
         {
             // Members (jeClen true) get every add, edit and delete button hidden; for everyone the
             // edit and delete buttons start disabled until a row is selected.
+            mainWindow = (MainWindow)Window.GetWindow(this);
             showPrvkyPodleRole(mainWindow.jeClen(prihlasenyMail));
             // The DataSet is the page resource declared in XAML. Both CollectionViewSources bind
             // to its tables, so filling these tables in place refreshes the grids without
@@ -216,7 +215,7 @@ namespace BP_IS
         /// </summary>
         private void comboBoxFilter_DropDownClosed(object sender, EventArgs e)
         {
-            
+            radiobutton_klientiHistorie.IsChecked = false;
 
             if (comboBoxFilter.Text == "Jméno")
             {
@@ -226,8 +225,7 @@ namespace BP_IS
                 textBoxFilter.Visibility = Visibility.Visible;
                 borderFiltr.Width = 428;
                 // Clears the status radio buttons so none looks active while a field filter
-                // replaces the list. radiobutton_klientiHistorie is not cleared in this or any
-                // other branch.
+                // replaces the list; radiobutton_klientiHistorie is cleared above for every field.
                 radiobutton_pouze_klienti.IsChecked = false;
                 radiobutton_activeklienti.IsChecked = false;
                 radiobutton_ipermice.IsChecked = false;
@@ -323,24 +321,24 @@ namespace BP_IS
                 borderFiltr.Width = 250;
                 radiobutton_pouze_klienti.IsChecked = true;
             }
-            // Runs right away after the field changes. For the two date fields with no date
-            // picked, this falls through to the else branch and loads all clients.
-            searchByFilter();
+            // Runs right away after the field changes, unless a text field still shows the
+            // placeholder. For the two date fields with no date picked, this falls through to the
+            // else branch and loads all clients.
+            if (textBoxFilter.Visibility != Visibility.Visible || textBoxFilter.Text != "Vložte filtr") searchByFilter();
         }
 
         /// <summary>
-        /// Clears the "Vložte filtr" placeholder on focus. Any text typed before is lost too, and
-        /// clearing it raises TextChanged, so a search runs with an empty string.
+        /// Clears the "Vložte filtr" placeholder on focus; text typed before stays. Clearing it
+        /// raises TextChanged, so a search runs with an empty string.
         /// </summary>
         private void textBoxFilter_GotFocus(object sender, RoutedEventArgs e)
         {
-            textBoxFilter.Text = "";
+            if (textBoxFilter.Text == "Vložte filtr") textBoxFilter.Text = "";
         }
 
         /// <summary>
         /// Fires both when the box is shown and when it is hidden. Setting the placeholder raises
-        /// TextChanged, which searches for the literal "Vložte filtr" while a text field is
-        /// selected.
+        /// TextChanged, which runs no search for it.
         /// </summary>
         private void textBoxFilter_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
@@ -348,11 +346,12 @@ namespace BP_IS
         }
 
         /// <summary>
-        /// Searches on every keystroke, so each character sent to the database runs a new Fill.
+        /// Searches on every keystroke, so each character sent to the database runs a new Fill;
+        /// the placeholder is no filter.
         /// </summary>
         private void textBoxFilter_TextChanged(object sender, TextChangedEventArgs e)
         {
-            searchByFilter();
+            if (textBoxFilter.Text != "Vložte filtr") searchByFilter();
         }
 
 

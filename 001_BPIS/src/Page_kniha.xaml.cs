@@ -30,14 +30,11 @@ namespace BP_IS
 
         #region Nastavení Page_kniha
         /// <summary>
-        /// prihlasenyMail is stored before the window is built so that Page_Loaded can pass the
-        /// same value to jeClen.
+        /// prihlasenyMail is stored so that Page_Loaded can pass the same value to jeClen.
         /// </summary>
         public Page_kniha(string prihlasenyMail)
         {
             this.prihlasenyMail = prihlasenyMail;
-            // A new MainWindow is created here only to reach jeClen.
-            mainWindow = new MainWindow(prihlasenyMail);
             // InitializeComponent must run before any handler touches the named controls, and
             // those handlers first run on load.
             InitializeComponent();
@@ -49,6 +46,8 @@ namespace BP_IS
         {
             // Roles are applied before the data is filled, so buttons hidden for members are never
             // visible while the grid loads.
+            // The MainWindow that hosts the page is used only to reach jeClen.
+            mainWindow = (MainWindow)Window.GetWindow(this);
             showPrvkyPodleRole(mainWindow.jeClen(prihlasenyMail));
 
             // Naplnění dat do knihy jízd
@@ -101,10 +100,9 @@ namespace BP_IS
         #region Filtr
         private void textBoxFilter_TextChanged(object sender, TextChangedEventArgs e)
         {
-            // This also fires when GotFocus clears the box and when IsVisibleChanged restores the
-            // placeholder, so each of those refills the table once. A text filter then runs with
-            // the literal placeholder text until the user types.
-            searchByFilter();
+            // This also fires when GotFocus clears the placeholder, which refills the table once;
+            // the placeholder itself, restored by IsVisibleChanged, is no filter and runs none.
+            if (textBoxFilter.Text != "Vložte filtr") searchByFilter();
         }
 
         private void CheckBox_Checked(object sender, RoutedEventArgs e)
@@ -265,9 +263,9 @@ namespace BP_IS
                 textBoxFilter.Visibility = Visibility.Hidden;
                 borderFiltr.Width = 312;
             }
-            // The search runs after the visibility changes, and showing the text box has already
-            // reset it to the placeholder through IsVisibleChanged.
-            searchByFilter();
+            // The search runs after the visibility changes. Showing the text box has already reset
+            // it to the placeholder through IsVisibleChanged, so a text filter waits for its text.
+            if (textBoxFilter.Visibility != Visibility.Visible || textBoxFilter.Text != "Vložte filtr") searchByFilter();
         }
 
         private void checkbox_filter_priorita_Unchecked(object sender, RoutedEventArgs e)
@@ -277,9 +275,9 @@ namespace BP_IS
 
         private void textBoxFilter_GotFocus(object sender, RoutedEventArgs e)
         {
-            // Focus always clears the box, including text the user typed, and the TextChanged that
+            // Focus clears only the placeholder, so typed text stays, and the TextChanged that
             // follows refills the table.
-            textBoxFilter.Text = "";
+            if (textBoxFilter.Text == "Vložte filtr") textBoxFilter.Text = "";
         }
 
         private void vybrane_filter_datum_SelectedDateChanged(object sender, SelectionChangedEventArgs e)

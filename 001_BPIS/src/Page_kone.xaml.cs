@@ -31,8 +31,6 @@ namespace BP_IS
         public Page_kone(string prihlasenyMail)
         {
             this.prihlasenyMail = prihlasenyMail;
-            // A new MainWindow is created here only to reach jeClen.
-            mainWindow = new MainWindow(prihlasenyMail);
             InitializeComponent();
         }
         #endregion
@@ -41,6 +39,8 @@ namespace BP_IS
         private void Page_Loaded(object sender, RoutedEventArgs e)
         {
             // Roles are applied before the horses are loaded.
+            // The MainWindow that hosts the page is used only to reach jeClen.
+            mainWindow = (MainWindow)Window.GetWindow(this);
             showPrvkyPodleRole(mainWindow.jeClen(prihlasenyMail));
 
             // Naplnění dat do koně
@@ -157,15 +157,15 @@ namespace BP_IS
 
         private void textBoxFilter_TextChanged(object sender, TextChangedEventArgs e)
         {
-            // This also runs when focus clears the box and when the placeholder is restored, so
-            // until the user types, text filters search for the placeholder text.
-            searchByFilter();
+            // This also runs when focus clears the placeholder; the placeholder itself is no filter
+            // and runs no search.
+            if (textBoxFilter.Text != "Vložte filtr") searchByFilter();
         }
 
         private void textBoxFilter_GotFocus(object sender, RoutedEventArgs e)
         {
-            // Focus always empties the box, so earlier input is lost when it is clicked again.
-            textBoxFilter.Text = "";
+            // Focus empties only the placeholder, so earlier input stays when it is clicked again.
+            if (textBoxFilter.Text == "Vložte filtr") textBoxFilter.Text = "";
         }
 
         private void vybrane_filter_datum_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
@@ -182,7 +182,7 @@ namespace BP_IS
 
         /// <summary>
         /// This runs on every close of the list, even with an unchanged choice, and ends with one
-        /// search.
+        /// search, unless a text field still shows the placeholder.
         /// </summary>
         private void comboBoxFilter_DropDownClosed(object sender, EventArgs e)
         {
@@ -231,7 +231,7 @@ namespace BP_IS
                 // 250.
                 borderFiltr.Width = 250;
             }
-            searchByFilter();
+            if (textBoxFilter.Visibility != Visibility.Visible || textBoxFilter.Text != "Vložte filtr") searchByFilter();
         }
         #endregion
 

@@ -28,13 +28,13 @@ namespace BP_IS
         public Page_sluzby(string prihlasenyMail)
         {
             this.prihlasenyMail = prihlasenyMail;
-            // A new MainWindow is created here only to reach jeClen.
-            mainWindow = new MainWindow(prihlasenyMail);
             InitializeComponent();
         }
 
         private void Page_Loaded(object sender, RoutedEventArgs e)
         {
+            // The MainWindow that hosts the page is used only to reach jeClen.
+            mainWindow = (MainWindow)Window.GetWindow(this);
             jeClenRole = mainWindow.jeClen(prihlasenyMail);
             // Upravit stays disabled until a duty is selected.
             upravit_button.IsEnabled = false;

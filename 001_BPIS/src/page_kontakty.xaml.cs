@@ -57,10 +57,10 @@ namespace BP_IS {
             }
         }
         private void textBoxFilter_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e) {
-            searchByFilter();
+            if (textBoxFilter.Text != "Vložte filtr") searchByFilter();
         }
         private void textBoxFilter_GotFocus(object sender, System.Windows.RoutedEventArgs e) {
-            textBoxFilter.Text = "";
+            if (textBoxFilter.Text == "Vložte filtr") textBoxFilter.Text = "";
         }
         private void textBoxFilter_IsVisibleChanged(object sender, System.Windows.DependencyPropertyChangedEventArgs e) {
             textBoxFilter.Text = "Vložte filtr";
@@ -90,7 +90,7 @@ namespace BP_IS {
                 textBoxFilter.Visibility = System.Windows.Visibility.Hidden;
                 borderFiltr.Width = 250;
             }
-            searchByFilter();
+            if (textBoxFilter.Visibility != System.Windows.Visibility.Visible || textBoxFilter.Text != "Vložte filtr") searchByFilter();
         }
     }
 }

@@ -25,7 +25,7 @@ namespace BP_IS {
             upravit_button.Foreground = brushGrey;
         }
         private void textBoxFilter_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e) {
-            searchByFilter();
+            if (textBoxFilter.Text != "Vložte filtr") searchByFilter();
         }
         private void CheckBox_Checked(object sender, System.Windows.RoutedEventArgs e) {
             searchByFilter();
@@ -98,13 +98,13 @@ namespace BP_IS {
                 textBoxFilter.Visibility = System.Windows.Visibility.Hidden;
                 borderFiltr.Width = 312;
             }
-            searchByFilter();
+            if (textBoxFilter.Visibility != System.Windows.Visibility.Visible || textBoxFilter.Text != "Vložte filtr") searchByFilter();
         }
         private void checkbox_filter_priorita_Unchecked(object sender, System.Windows.RoutedEventArgs e) {
             searchByFilter();
         }
         private void textBoxFilter_GotFocus(object sender, System.Windows.RoutedEventArgs e) {
-            textBoxFilter.Text = "";
+            if (textBoxFilter.Text == "Vložte filtr" || textBoxFilter.Text == "0") textBoxFilter.Text = "";
         }
         private void vybrane_filter_datum_SelectedDateChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e) {
             searchByFilter();
