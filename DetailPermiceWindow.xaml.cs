@@ -67,8 +67,6 @@ namespace BP_IS
         /// </summary>
         private void potvrdit_button_Click(object sender, RoutedEventArgs e)
         {
-            db_localdatabáze db_localdatabáze = ((db_localdatabáze)(this.FindResource("db_localdabáze")));
-
             BP_IS.db_localdabázeTableAdapters.PermiceTableAdapter permiceTableAdapter = new BP_IS.db_localdabázeTableAdapters.PermiceTableAdapter();
             BP_IS.db_localdabázeTableAdapters.KlientiTableAdapter klientiTableAdapter = new BP_IS.db_localdabázeTableAdapters.KlientiTableAdapter();
 
@@ -187,10 +185,7 @@ namespace BP_IS
         /// </summary>
         public void LoadDataFromDB()
         {
-            db_localdatabáze db_localdatabáze = ((db_localdatabáze)(this.FindResource("db_localdabáze")));
-
             BP_IS.db_localdabázeTableAdapters.PermiceTableAdapter permiceTableAdapter = new BP_IS.db_localdabázeTableAdapters.PermiceTableAdapter();
-            BP_IS.db_localdabázeTableAdapters.KlientiTableAdapter klientiTableAdapter = new BP_IS.db_localdabázeTableAdapters.KlientiTableAdapter();
 
             // Each field calls GetDataByDataByID again, one query per control; column indexes 6,
             // 2, 3, 4 and 1 must match the query's column order.

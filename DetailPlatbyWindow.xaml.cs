@@ -37,7 +37,6 @@ namespace BP_IS
 
         private void potvrdit_button_Click(object sender, RoutedEventArgs e)
         {
-            db_localdatabáze db_localdabáze = (db_localdatabáze)FindResource("db_localdabáze");
             db_localdabázeTableAdapters.PlatbyTableAdapter platbyTableAdapter = new db_localdabázeTableAdapters.PlatbyTableAdapter();
             db_localdabázeTableAdapters.UzivateleTableAdapter uzivatelTA = new db_localdabázeTableAdapters.UzivateleTableAdapter();
             // Rows[0] throws if no user matches the logged-in mail; this sits outside every try,
@@ -131,7 +130,6 @@ namespace BP_IS
 
         public void LoadDataFromDB()
         {
-            db_localdatabáze db_localdabáze = (db_localdatabáze)FindResource("db_localdabáze");
             db_localdabázeTableAdapters.PlatbyTableAdapter platbyTableAdapter = new db_localdabázeTableAdapters.PlatbyTableAdapter();
 
             // Columns are read by position: 1 is the amount, 2 the date and 3 the description. An

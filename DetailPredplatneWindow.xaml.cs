@@ -52,8 +52,6 @@ namespace BP_IS
         /// </summary>
         private void potvrdit_button_Click(object sender, RoutedEventArgs e)
         {
-            db_localdatabáze db_localdatabáze = ((db_localdatabáze)(this.FindResource("db_localdabáze")));
-
             BP_IS.db_localdabázeTableAdapters.UzivateleTableAdapter uzivateleTableAdapter = new BP_IS.db_localdabázeTableAdapters.UzivateleTableAdapter();
             BP_IS.db_localdabázeTableAdapters.PredplatneTableAdapter predplatneTableAdapter = new BP_IS.db_localdabázeTableAdapters.PredplatneTableAdapter();
 
@@ -168,8 +166,6 @@ namespace BP_IS
         /// </summary>
         public void LoadDataFromDB()
         {
-            db_localdatabáze db_localdatabáze = ((db_localdatabáze)(this.FindResource("db_localdabáze")));
-
             BP_IS.db_localdabázeTableAdapters.PredplatneTableAdapter predplatneTableAdapter = new BP_IS.db_localdabázeTableAdapters.PredplatneTableAdapter();
 
             // Each control triggers a new GetDataByDataByID query. Column 6 holds the surname and

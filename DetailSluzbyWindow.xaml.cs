@@ -42,7 +42,6 @@ namespace BP_IS
             {
                 if (pageSluzby.jeClenRole == true)
                 {
-                    db_localdatabáze dbLocaldabáze = (db_localdatabáze)FindResource("db_localdabáze");
                     db_localdabázeTableAdapters.UzivateleTableAdapter uzivateleTableAdapter = new db_localdabázeTableAdapters.UzivateleTableAdapter();
                     db_localdabázeTableAdapters.SluzbyTableAdapter sluzbyTableAdapter = new db_localdabázeTableAdapters.SluzbyTableAdapter();
                     try
@@ -69,7 +68,6 @@ namespace BP_IS
                 }
                 else //není člen
                 {
-                    db_localdatabáze dbLocaldabáze = (db_localdatabáze)FindResource("db_localdabáze");
                     db_localdabázeTableAdapters.UzivateleTableAdapter uzivateleTableAdapter = new db_localdabázeTableAdapters.UzivateleTableAdapter();
                     db_localdabázeTableAdapters.SluzbyTableAdapter sluzbyTableAdapter = new db_localdabázeTableAdapters.SluzbyTableAdapter();
                     try
@@ -116,7 +114,6 @@ namespace BP_IS
             {
                 if (pageSluzby.jeClenRole == true)
                 {
-                    db_localdatabáze dbLocaldabáze = (db_localdatabáze)FindResource("db_localdabáze");
                     db_localdabázeTableAdapters.UzivateleTableAdapter uzivateleTableAdapter = new BP_IS.db_localdabázeTableAdapters.UzivateleTableAdapter();
                     db_localdabázeTableAdapters.SluzbyTableAdapter sluzbyTableAdapter = new db_localdabázeTableAdapters.SluzbyTableAdapter();
                     try
@@ -142,7 +139,6 @@ namespace BP_IS
                 }
                 else //není člen
                 {
-                    db_localdatabáze dbLocaldabáze = (db_localdatabáze)FindResource("db_localdabáze");
                     db_localdabázeTableAdapters.UzivateleTableAdapter uzivateleTableAdapter = new db_localdabázeTableAdapters.UzivateleTableAdapter();
                     db_localdabázeTableAdapters.SluzbyTableAdapter sluzbyTableAdapter = new db_localdabázeTableAdapters.SluzbyTableAdapter();
                     try
@@ -205,8 +201,6 @@ namespace BP_IS
         
         public void loadDataFromDB()
         {
-            db_localdatabáze dbLocaldabáze = (db_localdatabáze)FindResource("db_localdabáze");
-            db_localdabázeTableAdapters.UzivateleTableAdapter uzivateleTableAdapter = new db_localdabázeTableAdapters.UzivateleTableAdapter();
             db_localdabázeTableAdapters.SluzbyTableAdapter sluzbyTableAdapter = new db_localdabázeTableAdapters.SluzbyTableAdapter();
 
             textBoxNaplnPrace.Text = sluzbyTableAdapter.GetDataByDataBySluzby(idSelectedRow)[0][3].ToString();

@@ -37,7 +37,6 @@ namespace BP_IS
 
         private void potvrdit_button_Click(object sender, RoutedEventArgs e)
         {
-            db_localdatabáze dbLocaldabáze = (db_localdatabáze)FindResource("db_localdabáze");
             db_localdabázeTableAdapters.UzivateleTableAdapter uzivateleTableAdapter = new db_localdabázeTableAdapters.UzivateleTableAdapter();
 
             if (jeInsert == true)
@@ -137,7 +136,6 @@ namespace BP_IS
         
         public void LoadDataFromDB()
         {
-            db_localdatabáze dbLocaldabáze = (db_localdatabáze)FindResource("db_localdabáze");
             db_localdabázeTableAdapters.UzivateleTableAdapter uzivateleTableAdapter = new BP_IS.db_localdabázeTableAdapters.UzivateleTableAdapter();
 
             textBoxJmeno.Text = uzivateleTableAdapter.GetDataByID(idSelectedRow)[0][1].ToString();

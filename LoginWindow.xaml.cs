@@ -33,7 +33,6 @@ namespace BP_IS
                 db_localdatabáze dbLocaldabáze = (db_localdatabáze)FindResource("db_localdatabáze");
                 db_localdabázeTableAdapters.UzivateleTableAdapter uzivateleTableAdapter = new db_localdabázeTableAdapters.UzivateleTableAdapter();
                 uzivateleTableAdapter.FillByPrihlasenyUzivatel(dbLocaldabáze.Uzivatele, loginTextbox.Text);
-                bool JeRazeni = uzivateleTableAdapter.GetDataByPrihlasenyUzivatel(loginTextbox.Text).Rows[0][7].Equals(false);
                 string heslo = uzivateleTableAdapter.GetDataByPrihlasenyUzivatel(loginTextbox.Text).Rows[0][8].ToString();
                 if (db_localdabázeTableAdapters.UzivateleTableAdapter.OverHeslo(passwordTextbox.Password, heslo))
                 {

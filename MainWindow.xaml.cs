@@ -77,17 +77,7 @@ namespace BP_IS
             // Column 7 of the first row of the logged-in user decides membership. Only a value
             // equal to boolean false makes this return true, which means a plain member. No
             // matching row throws here, because Rows[0] does not exist.
-            Boolean jeClen = UzivateleTableAdapterMain.GetDataByPrihlasenyUzivatel(prihlasenyMail).Rows[0][7].Equals(false);
-            if (jeClen == true)
-            {
-                return true;
-            }
-            else
-            {
-                return false;
-            }
-
-
+            return UzivateleTableAdapterMain.GetDataByPrihlasenyUzivatel(prihlasenyMail).Rows[0][7].Equals(false);
         }
         /// <summary>
         /// Only hides and never shows again, so it relies on the role staying fixed for the life of
@@ -125,9 +115,7 @@ namespace BP_IS
             // highlights.
             this.frame.NavigationService.Navigate(new Page_domu(prihlasenyMail));
 
-            db_localdatabáze db_localuzivatele = (db_localdatabáze)this.FindResource("db_localdabáze");
             db_localdabázeTableAdapters.UzivateleTableAdapter UzivateleTableAdapterMain = new db_localdabázeTableAdapters.UzivateleTableAdapter();
-            db_localdatabáze.UzivateleDataTable UzivateleDataTableMainScreen = db_localuzivatele.Uzivatele;
 
             // Indexes 1, 2 and 6 follow the column order of the Uzivatele table, so reordering its
             // columns in the DataSet shifts what these labels show. Each
@@ -439,9 +427,7 @@ namespace BP_IS
         /// </summary>
         public void refreshUzivatele()
         {
-            db_localdatabáze db_localuzivatele = (db_localdatabáze)this.FindResource("db_localdabáze");
             db_localdabázeTableAdapters.UzivateleTableAdapter UzivateleTableAdapterMain = new db_localdabázeTableAdapters.UzivateleTableAdapter();
-            db_localdatabáze.UzivateleDataTable UzivateleDataTableMainScreen = db_localuzivatele.Uzivatele;
             jmeno_top.Content = UzivateleTableAdapterMain.GetDataByPrihlasenyUzivatel(prihlasenyMail).Rows[0][1];
             prijmeni_top.Content = UzivateleTableAdapterMain.GetDataByPrihlasenyUzivatel(prihlasenyMail).Rows[0][2];
         }

@@ -27,7 +27,6 @@ namespace BP_IS
 
     private void potvrdit_button_Click(object sender, RoutedEventArgs e)
     {
-      BP_IS.db_localdatabáze databázeDataSet = ((BP_IS.db_localdatabáze)(this.FindResource("db_localdabáze")));
       BP_IS.db_localdabázeTableAdapters.UzivateleTableAdapter uzivateleTableAdapter = new UzivateleTableAdapter();
       // získání starého hesla
       string stareHeslo = uzivateleTableAdapter.GetDataByPrihlasenyUzivatel(prihlasenyMail)[0][8].ToString();

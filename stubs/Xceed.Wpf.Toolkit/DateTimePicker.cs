@@ -17,7 +17,7 @@ namespace Xceed.Wpf.Toolkit
         /// </summary>
         public DateTime? Value
         {
-            get { return DateTime.TryParse(Text, out DateTime value) ? value : (DateTime?)null; }
+            get { return DateTime.TryParse(Text, out DateTime value) ? value : null; }
             set { Text = value.HasValue ? value.Value.ToString() : ""; }
         }
     }
