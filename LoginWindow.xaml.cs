@@ -30,7 +30,7 @@ namespace BP_IS
         {
             try
             {
-                db_localdatabáze dbLocaldabáze = (db_localdatabáze)FindResource("db_localdatabáze");
+                db_localdabáze dbLocaldabáze = (db_localdabáze)FindResource("db_localdabáze");
                 db_localdabázeTableAdapters.UzivateleTableAdapter uzivateleTableAdapter = new db_localdabázeTableAdapters.UzivateleTableAdapter();
                 uzivateleTableAdapter.FillByPrihlasenyUzivatel(dbLocaldabáze.Uzivatele, loginTextbox.Text);
                 string heslo = uzivateleTableAdapter.GetDataByPrihlasenyUzivatel(loginTextbox.Text).Rows[0][8].ToString();

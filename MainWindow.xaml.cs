@@ -62,9 +62,9 @@ namespace BP_IS
         //Method for compare permissions of logged-in user
         public bool jeClen(string prihlasenyMailUzivatel)
         {
-            db_localdatabáze db_localuzivatele = (db_localdatabáze)this.FindResource("db_localdabáze");
+            db_localdabáze db_localuzivatele = (db_localdabáze)this.FindResource("db_localdabáze");
             db_localdabázeTableAdapters.UzivateleTableAdapter UzivateleTableAdapterMain = new db_localdabázeTableAdapters.UzivateleTableAdapter();
-            db_localdatabáze.UzivateleDataTable UzivateleDataTableMainScreen = db_localuzivatele.Uzivatele;
+            db_localdabáze.UzivateleDataTable UzivateleDataTableMainScreen = db_localuzivatele.Uzivatele;
             // Fills the Uzivatele table of the window's DataSet resource with the user's row. The
             // check below reads a separate query result.
             // This fills the shared DataSet resource's Uzivatele table. The result used below

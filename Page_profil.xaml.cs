@@ -30,12 +30,12 @@ namespace BP_IS
         /// </summary>
         public void showPrvkyPodleRole(bool jeClen)
         {
-            db_localdatabáze db_LocalDatabázeDataSet = ((db_localdatabáze)(this.FindResource("db_localdabáze")));
+            db_localdabáze db_localdabázeDataSet = ((db_localdabáze)(this.FindResource("db_localdabáze")));
 
             if (jeClen)
             {
                 db_localdabázeTableAdapters.PredplatneTableAdapter predplatneTableAdapter = new db_localdabázeTableAdapters.PredplatneTableAdapter();
-                predplatneTableAdapter.FillByPredplatneByMail(db_LocalDatabázeDataSet.Predplatne, prihlasenyMail);
+                predplatneTableAdapter.FillByPredplatneByMail(db_localdabázeDataSet.Predplatne, prihlasenyMail);
                 System.Windows.Data.CollectionViewSource predplatneViewSource = ((System.Windows.Data.CollectionViewSource)(this.FindResource("predplatneViewSource")));
                 // Fills the history grid, which is bound through predplatneViewSource to the
                 // Predplatne table filled on the line above.
