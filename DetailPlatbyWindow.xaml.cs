@@ -42,7 +42,7 @@ namespace BP_IS
             // Rows[0] throws if no user matches the logged-in mail; this sits outside every try,
             // so that error leaves the handler unhandled.
             int IDuzivatele = Convert.ToInt32(uzivatelTA.GetDataByPrihlasenyUzivatel(prihlasenyMail).Rows[0][0]);
-            bool? cislo;
+            bool? vydaj;
             if (jeInsert)
             {
                 try
@@ -51,18 +51,18 @@ namespace BP_IS
                     {
                         // Only a strictly negative amount is marked as an expense; zero counts as
                         // income.
-                        cislo = true;
+                        vydaj = true;
                     }
                     else
                     {
-                        cislo = false;
+                        vydaj = false;
                     }
                     try
                     {
                         // SelectedDate.Value throws when no date is picked, which the inner catch
                         // reports as a missing required field; other errors show their own message. The date is stored as a
                         // culture-dependent short date string.
-                        platbyTableAdapter.InsertPlatby(Convert.ToDouble(textBoxCastka.Text), dataPickerDatum.SelectedDate.Value.ToShortDateString(), textBoxPopis.Text, IDuzivatele, cislo);
+                        platbyTableAdapter.InsertPlatby(Convert.ToDouble(textBoxCastka.Text), dataPickerDatum.SelectedDate.Value.ToShortDateString(), textBoxPopis.Text, IDuzivatele, vydaj);
                         // The window closes only after a successful write, so the user can correct
                         // the input and confirm again.
                         this.Close();
@@ -88,16 +88,16 @@ namespace BP_IS
                 {
                     if (Convert.ToDouble(textBoxCastka.Text) < 0)
                     {
-                        cislo = true;
+                        vydaj = true;
                     }
                     else
                     {
-                        cislo = false;
+                        vydaj = false;
                     }
                     try
                     {
                         // idSelectedRow is set only by the four-argument constructor.
-                        platbyTableAdapter.UpdatePlatby(Convert.ToDouble(textBoxCastka.Text), dataPickerDatum.SelectedDate.Value.ToShortDateString(), textBoxPopis.Text, IDuzivatele, cislo, this.idSelectedRow);
+                        platbyTableAdapter.UpdatePlatby(Convert.ToDouble(textBoxCastka.Text), dataPickerDatum.SelectedDate.Value.ToShortDateString(), textBoxPopis.Text, IDuzivatele, vydaj, this.idSelectedRow);
                         this.Close();
                     }
                     catch (Exception ex)

@@ -90,7 +90,7 @@ namespace BP_IS
         /// <summary>
         /// Loads every subscription, past ones included, into the Predplatne table.
         /// </summary>
-        private void radiobutton_klientiHistorie_Checked(object sender, RoutedEventArgs e)
+        private void radiobutton_historiepredpl_Checked(object sender, RoutedEventArgs e)
         {
             // Create an instance of the database table adapter of the data set
             db_localdabáze dbNi = (db_localdabáze)this.FindResource("db_localdabáze");
@@ -367,7 +367,7 @@ namespace BP_IS
                 upravitCleni_button.Foreground = brushGrey;
             }
         }
-        private void gridJizdy_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        private void gridPredplatne_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // Get the data grid
             System.Windows.Controls.DataGrid grid = (System.Windows.Controls.DataGrid)sender;
@@ -468,7 +468,7 @@ namespace BP_IS
             // Switching back to current subscriptions makes the options match the rows
             // just loaded.
             radiobutton_aktualní_predplatna.IsChecked = true;
-            radiobutton_historieprepdl.IsChecked = false;
+            radiobutton_historiepredpl.IsChecked = false;
         }
         private void pridatCleni_button_Click(object sender, RoutedEventArgs e)
         {

@@ -86,7 +86,7 @@ namespace BP_IS
             // All three filter inputs share one Grid cell, so at most one may be visible at a
             // time; none shows until a field is chosen in comboBoxFilter.
             vybrane_filter_datum.Visibility = Visibility.Hidden;
-            checkbox_filter_priorita.Visibility = Visibility.Hidden;
+            checkbox_filter_zaplaceno.Visibility = Visibility.Hidden;
             textBoxFilter.Visibility = Visibility.Hidden;
             
             smazatKlienta_button.Foreground = brushGrey;
@@ -108,7 +108,7 @@ namespace BP_IS
             klientiViewSource.View.MoveCurrentToFirst();
             textBoxFilter.Visibility = Visibility.Hidden;
             vybrane_filter_datum.Visibility = Visibility.Hidden;
-            checkbox_filter_priorita.Visibility = Visibility.Hidden;
+            checkbox_filter_zaplaceno.Visibility = Visibility.Hidden;
             borderFiltr.Width = 250;
             // Resets the combo to the blank item. Setting SelectedIndex does not raise
             // DropDownClosed, so searchByFilter does not run here and the status query just loaded
@@ -127,7 +127,7 @@ namespace BP_IS
             klientiViewSource.View.MoveCurrentToFirst();
             textBoxFilter.Visibility = Visibility.Hidden;
             vybrane_filter_datum.Visibility = Visibility.Hidden;
-            checkbox_filter_priorita.Visibility = Visibility.Hidden;
+            checkbox_filter_zaplaceno.Visibility = Visibility.Hidden;
             borderFiltr.Width = 250;
             comboBoxFilter.SelectedIndex = 0;
         }
@@ -142,7 +142,7 @@ namespace BP_IS
             klientiViewSource.View.MoveCurrentToFirst();
             textBoxFilter.Visibility = Visibility.Hidden;
             vybrane_filter_datum.Visibility = Visibility.Hidden;
-            checkbox_filter_priorita.Visibility = Visibility.Hidden;
+            checkbox_filter_zaplaceno.Visibility = Visibility.Hidden;
             borderFiltr.Width = 250;
             comboBoxFilter.SelectedIndex = 0;
 
@@ -221,7 +221,7 @@ namespace BP_IS
             {
 
                 vybrane_filter_datum.Visibility = Visibility.Hidden;
-                checkbox_filter_priorita.Visibility = Visibility.Hidden;
+                checkbox_filter_zaplaceno.Visibility = Visibility.Hidden;
                 textBoxFilter.Visibility = Visibility.Visible;
                 borderFiltr.Width = 428;
                 // Clears the status radio buttons so none looks active while a field filter
@@ -235,7 +235,7 @@ namespace BP_IS
               
 
                 vybrane_filter_datum.Visibility = Visibility.Hidden;
-                checkbox_filter_priorita.Visibility = Visibility.Hidden;
+                checkbox_filter_zaplaceno.Visibility = Visibility.Hidden;
                 textBoxFilter.Visibility = Visibility.Visible;
                 borderFiltr.Width = 428;
                 radiobutton_pouze_klienti.IsChecked = false;
@@ -246,7 +246,7 @@ namespace BP_IS
             {
 
                 vybrane_filter_datum.Visibility = Visibility.Hidden;
-                checkbox_filter_priorita.Visibility = Visibility.Hidden;
+                checkbox_filter_zaplaceno.Visibility = Visibility.Hidden;
                 textBoxFilter.Visibility = Visibility.Visible;
                 borderFiltr.Width = 428;
                 radiobutton_pouze_klienti.IsChecked = false;
@@ -258,7 +258,7 @@ namespace BP_IS
 
 
                 vybrane_filter_datum.Visibility = Visibility.Hidden;
-                checkbox_filter_priorita.Visibility = Visibility.Hidden;
+                checkbox_filter_zaplaceno.Visibility = Visibility.Hidden;
                 textBoxFilter.Visibility = Visibility.Visible;
                 borderFiltr.Width = 428;
                 radiobutton_pouze_klienti.IsChecked = false;
@@ -270,7 +270,7 @@ namespace BP_IS
 
 
                 vybrane_filter_datum.Visibility = Visibility.Hidden;
-                checkbox_filter_priorita.Visibility = Visibility.Hidden;
+                checkbox_filter_zaplaceno.Visibility = Visibility.Hidden;
                 textBoxFilter.Visibility = Visibility.Visible;
                 borderFiltr.Width = 428;
                 radiobutton_pouze_klienti.IsChecked = false;
@@ -282,7 +282,7 @@ namespace BP_IS
 
 
                 vybrane_filter_datum.Visibility = Visibility.Visible;
-                checkbox_filter_priorita.Visibility = Visibility.Hidden;
+                checkbox_filter_zaplaceno.Visibility = Visibility.Hidden;
                 textBoxFilter.Visibility = Visibility.Hidden;
                 borderFiltr.Width = 428;
                 radiobutton_pouze_klienti.IsChecked = false;
@@ -293,7 +293,7 @@ namespace BP_IS
             {
 
                 vybrane_filter_datum.Visibility = Visibility.Visible;
-                checkbox_filter_priorita.Visibility = Visibility.Hidden;
+                checkbox_filter_zaplaceno.Visibility = Visibility.Hidden;
                 textBoxFilter.Visibility = Visibility.Hidden;
                 borderFiltr.Width = 428;
                 radiobutton_pouze_klienti.IsChecked = false;
@@ -304,7 +304,7 @@ namespace BP_IS
             {
 
                 vybrane_filter_datum.Visibility = Visibility.Hidden;
-                checkbox_filter_priorita.Visibility = Visibility.Visible;
+                checkbox_filter_zaplaceno.Visibility = Visibility.Visible;
                 textBoxFilter.Visibility = Visibility.Hidden;
                 borderFiltr.Width = 428;
                 radiobutton_pouze_klienti.IsChecked = false;
@@ -316,7 +316,7 @@ namespace BP_IS
             if(comboBoxFilter.Text == "")
             {
                 vybrane_filter_datum.Visibility = Visibility.Hidden;
-                checkbox_filter_priorita.Visibility = Visibility.Hidden;
+                checkbox_filter_zaplaceno.Visibility = Visibility.Hidden;
                 textBoxFilter.Visibility = Visibility.Hidden;
                 borderFiltr.Width = 250;
                 radiobutton_pouze_klienti.IsChecked = true;
@@ -360,7 +360,7 @@ namespace BP_IS
             searchByFilter();
         }
 
-        private void checkbox_filter_priorita_Unchecked(object sender, RoutedEventArgs e)
+        private void checkbox_filter_zaplaceno_Unchecked(object sender, RoutedEventArgs e)
         {
             searchByFilter();
         }
@@ -438,7 +438,7 @@ namespace BP_IS
                 KlientiTableAdapter db_LocaldabázeDataSetKlientiTableAdapter = new KlientiTableAdapter();
                 // IsChecked is bool? here; the checkbox is not three-state, so in practice it is
                 // never null when it reaches .Value.
-                db_LocaldabázeDataSetKlientiTableAdapter.FillByFiltrZaplaceno(db_LocaldabázeDataSet.Klienti, checkbox_filter_priorita.IsChecked.Value);
+                db_LocaldabázeDataSetKlientiTableAdapter.FillByFiltrZaplaceno(db_LocaldabázeDataSet.Klienti, checkbox_filter_zaplaceno.IsChecked.Value);
                 System.Windows.Data.CollectionViewSource klientiViewSource = ((System.Windows.Data.CollectionViewSource)(this.FindResource("klientiViewSource")));
                 klientiViewSource.View.MoveCurrentToFirst();
             }
@@ -452,16 +452,16 @@ namespace BP_IS
             }               
         }
 
-        private void checkbox_filter_priorita_Checked(object sender, RoutedEventArgs e)
+        private void checkbox_filter_zaplaceno_Checked(object sender, RoutedEventArgs e)
         {
             searchByFilter();
         }
 
         /// <summary>
-        /// This is the handler wired in XAML for Checked; checkbox_filter_priorita_Checked above is
+        /// This is the handler wired in XAML for Checked; checkbox_filter_zaplaceno_Checked above is
         /// not wired and does the same thing.
         /// </summary>
-        private void checkbox_filter_priorita_Checked_1(object sender, RoutedEventArgs e)
+        private void checkbox_filter_zaplaceno_Checked_1(object sender, RoutedEventArgs e)
         {
             searchByFilter();
         }

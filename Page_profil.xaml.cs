@@ -103,7 +103,7 @@ namespace BP_IS
             zmenaHesla_window.Show();
         }
 
-        private void pridat_button_Copy2_Click(object sender, RoutedEventArgs e)
+        private void upravitProfil_button_Click(object sender, RoutedEventArgs e)
         {
             Window editUzivatel_window = new EditUzivatelWindow(this, prihlasenyMail);
             editUzivatel_window.Show();
