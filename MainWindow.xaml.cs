@@ -24,8 +24,6 @@ namespace BP_IS
         private SolidColorBrush brushLightGreen = new SolidColorBrush(Color.FromRgb(56, 209, 95));
 
         /// <summary>
-        /// Stays true for every close except the logout path, so any other way of closing this
-        /// window ends the process.
         /// True means the window is closing for a reason other than logout, for example the X
         /// button. Closing then ends the whole process. Logout sets this to false first, so the
         /// login window it opens survives.
@@ -67,16 +65,11 @@ namespace BP_IS
             db_localdabáze.UzivateleDataTable UzivateleDataTableMainScreen = db_localuzivatele.Uzivatele;
             // Fills the Uzivatele table of the window's DataSet resource with the user's row. The
             // check below reads a separate query result.
-            // This fills the shared DataSet resource's Uzivatele table. The result used below
-            // comes from a second, separate query.
             UzivateleTableAdapterMain.FillByPrihlasenyUzivatel(UzivateleDataTableMainScreen, prihlasenyMail);
 
             // Column 7 of the user's row decides the role. Only a stored false marks a member, so
             // a DBNull or true value leaves the full menu. Rows[0] throws IndexOutOfRangeException
             // when no user row matches the mail.
-            // Column 7 of the first row of the logged-in user decides membership. Only a value
-            // equal to boolean false makes this return true, which means a plain member. No
-            // matching row throws here, because Rows[0] does not exist.
             return UzivateleTableAdapterMain.GetDataByPrihlasenyUzivatel(prihlasenyMail).Rows[0][7].Equals(false);
         }
         /// <summary>
@@ -121,8 +114,6 @@ namespace BP_IS
             // columns in the DataSet shifts what these labels show. Each
             // GetDataByPrihlasenyUzivatel call runs its own query, so the header takes three
             // queries.
-            // Columns 1, 2 and 6 are shown as first name, surname and role. Each line runs its own
-            // query for the same user. Each one throws if no row matches.
             jmeno_top.Content = UzivateleTableAdapterMain.GetDataByPrihlasenyUzivatel(prihlasenyMail).Rows[0][1];
             prijmeni_top.Content = UzivateleTableAdapterMain.GetDataByPrihlasenyUzivatel(prihlasenyMail).Rows[0][2];
             role_top.Content = UzivateleTableAdapterMain.GetDataByPrihlasenyUzivatel(prihlasenyMail).Rows[0][6];
@@ -139,8 +130,6 @@ namespace BP_IS
         /// <summary>
         /// A click on an already selected item raises no Selected event, so this handler on the
         /// home border reloads the home page anyway.
-        /// Clicking the home border navigates even when the home item is already selected, in which
-        /// case Selected does not fire again.
         /// </summary>
         private void Border_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
@@ -151,9 +140,6 @@ namespace BP_IS
         /// Resets every item to its idle look: green text and icon with no background, except
         /// settings, which idles grey. Each Selected handler calls this first so that only the
         /// newly chosen item stays highlighted.
-        /// This resets every item to the unselected look. The settings item is reset to grey rather
-        /// than green, so it keeps its muted colour. Each Selected handler calls this first and
-        /// then applies green on white to its own item.
         /// </summary>
         public void defaultColorsMenu()
         {
@@ -194,9 +180,6 @@ namespace BP_IS
             icon_nastaveni.Fill = brushGrey;
         }
         /// <summary>
-        /// Setting IsSelected to false raises no Selected event, so the colours set by
-        /// defaultColorsMenu stay. With no item selected, the next click on any item, including the
-        /// last one, raises Selected again.
         /// Clearing IsSelected lets the same item raise Selected again the next time it is clicked.
         /// Without this, returning from the profile page through the item that was last selected
         /// would do nothing.
@@ -363,8 +346,6 @@ namespace BP_IS
         {
             // The profile page is not a menu item, so the menu is reset to idle and cleared here.
             // The page gets this window, whose public refreshUzivatele updates the header names.
-            // The profile page is not a menu item, so no item stays highlighted or selected while
-            // it is shown.
             this.frame.NavigationService.Navigate(new Page_profil(prihlasenyMail, this));
             defaultColorsMenu();
             UnSelectMenItems();
@@ -384,7 +365,6 @@ namespace BP_IS
         {
             // OK continues the logout and drops unsaved changes, as the message warns. Cancel
             // leaves the window open and unchanged.
-            // OK confirms the logout. Cancel leaves the window open and changes nothing.
             MessageBoxResult result = MessageBox.Show(this, "Všechny neuložené změny budou vráceny.", "Opravdu se chcete odhlásit ?", MessageBoxButton.OKCancel, MessageBoxImage.Warning);
 
             if (result == MessageBoxResult.OK)
@@ -392,8 +372,6 @@ namespace BP_IS
                 Window logout = new LogoutWindow();
                 // Cleared before Close so the Closing handler skips Environment.Exit. Otherwise
                 // the process would end and take the logout window with it.
-                // This must be set before Close, otherwise main_screen_Closing would call
-                // Environment.Exit and kill the new window too.
                 this.xButtonClick = false;
                 // Shown before this window closes, so the application still has an open window if
                 // it shuts down when its last window closes.
@@ -413,8 +391,6 @@ namespace BP_IS
             {
                 // Closing from the title bar ends the whole process with exit code 0, whatever
                 // other windows are open.
-                // Exit(0) stops the application at once, including any other windows that are
-                // open.
                 Environment.Exit(0);
             }
             else
