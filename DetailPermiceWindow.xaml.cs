@@ -77,13 +77,13 @@ namespace BP_IS
                 {
                     // An empty surname or either missing date raises ArgumentNullException, which
                     // the outer catch turns into the "fill all fields" message.
-                    if (textBoxPrijmeniKlienta.Text == "" || !dataPickerOd_.SelectedDate.HasValue || !dataPickerDo.SelectedDate.HasValue)
+                    if (textBoxPrijmeniKlienta.Text == "" || !dataPickerOd.SelectedDate.HasValue || !dataPickerDo.SelectedDate.HasValue)
                     {
                         throw new ArgumentNullException();
                     }
                     // Equal dates are rejected too because the test is >=, so a pass must span at
                     // least one day even though the message says "smaller or equal".
-                    if (dataPickerOd_.SelectedDate.HasValue && dataPickerDo.SelectedDate.HasValue && dataPickerOd_.SelectedDate >= dataPickerDo.SelectedDate)
+                    if (dataPickerOd.SelectedDate.HasValue && dataPickerDo.SelectedDate.HasValue && dataPickerOd.SelectedDate >= dataPickerDo.SelectedDate)
                     {
                         throw new Exception("Datum platnosti od musí být menší nebo stejné než datum platnosti do");
                     }
@@ -99,7 +99,7 @@ namespace BP_IS
                         idKlienta = Convert.ToInt32(klienti.Rows[0][0]);
                         // New passes always start with 10 rides. Dates are stored as
                         // ToShortDateString text, so their format follows the current culture.
-                        permiceTableAdapter.InsertPermice(10, dataPickerOd_.SelectedDate.Value.ToShortDateString(), dataPickerDo.SelectedDate.Value.ToShortDateString(), checkboxZaplaceno.IsChecked.Value, idKlienta);
+                        permiceTableAdapter.InsertPermice(10, dataPickerOd.SelectedDate.Value.ToShortDateString(), dataPickerDo.SelectedDate.Value.ToShortDateString(), checkboxZaplaceno.IsChecked.Value, idKlienta);
                         Close();
                     }
                     catch (Exception ex)
@@ -126,11 +126,11 @@ namespace BP_IS
             {
                 try
                 {
-                    if (textBoxPrijmeniKlienta.Text == "" || !dataPickerOd_.SelectedDate.HasValue || !dataPickerDo.SelectedDate.HasValue)
+                    if (textBoxPrijmeniKlienta.Text == "" || !dataPickerOd.SelectedDate.HasValue || !dataPickerDo.SelectedDate.HasValue)
                     {
                         throw new ArgumentNullException();
                     }
-                    if (dataPickerOd_.SelectedDate.HasValue && dataPickerDo.SelectedDate.HasValue && dataPickerOd_.SelectedDate >= dataPickerDo.SelectedDate)
+                    if (dataPickerOd.SelectedDate.HasValue && dataPickerDo.SelectedDate.HasValue && dataPickerOd.SelectedDate >= dataPickerDo.SelectedDate)
                     {
                         throw new Exception("Datum platnosti od musí být menší nebo stejné než datum platnosti do");
                     }
@@ -145,7 +145,7 @@ namespace BP_IS
                         idKlienta = Convert.ToInt32(klienti.Rows.Count > 1 ? permice[0][5] : klienti.Rows[0][0]);
                         // Ride count comes from the visible text box; an empty box makes
                         // Convert.ToInt32 throw, which shows its own message.
-                        permiceTableAdapter.UpdatePermice(Convert.ToInt32(textBoxPocetJizd.Text), dataPickerOd_.SelectedDate.Value.ToShortDateString(), dataPickerDo.SelectedDate.Value.ToShortDateString(), checkboxZaplaceno.IsChecked.Value, idKlienta, idSelectedRowGrid2);
+                        permiceTableAdapter.UpdatePermice(Convert.ToInt32(textBoxPocetJizd.Text), dataPickerOd.SelectedDate.Value.ToShortDateString(), dataPickerDo.SelectedDate.Value.ToShortDateString(), checkboxZaplaceno.IsChecked.Value, idKlienta, idSelectedRowGrid2);
                         Close();
                     }
                     catch (Exception ex)
@@ -190,7 +190,7 @@ namespace BP_IS
             // Each field calls GetDataByDataByID again, one query per control; column indexes 6,
             // 2, 3, 4 and 1 must match the query's column order.
             textBoxPrijmeniKlienta.Text = permiceTableAdapter.GetDataByDataByID(idSelectedRowGrid2)[0][6].ToString();
-            dataPickerOd_.SelectedDate = Convert.ToDateTime(permiceTableAdapter.GetDataByDataByID(idSelectedRowGrid2)[0][2]);
+            dataPickerOd.SelectedDate = Convert.ToDateTime(permiceTableAdapter.GetDataByDataByID(idSelectedRowGrid2)[0][2]);
             dataPickerDo.SelectedDate = Convert.ToDateTime(permiceTableAdapter.GetDataByDataByID(idSelectedRowGrid2)[0][3]);
             checkboxZaplaceno.IsChecked = (bool)permiceTableAdapter.GetDataByDataByID(idSelectedRowGrid2)[0][4];
             // The ride count is shown only when editing, since inserts fix it at 10.

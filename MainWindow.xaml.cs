@@ -184,7 +184,7 @@ namespace BP_IS
         /// Without this, returning from the profile page through the item that was last selected
         /// would do nothing.
         /// </summary>
-        public void UnSelectMenItems()
+        public void UnselectMenuItems()
         {
             domu_item.IsSelected = false;
             sluzby_item.IsSelected = false;
@@ -348,7 +348,7 @@ namespace BP_IS
             // The page gets this window, whose public refreshUzivatele updates the header names.
             this.frame.NavigationService.Navigate(new Page_profil(prihlasenyMail, this));
             defaultColorsMenu();
-            UnSelectMenItems();
+            UnselectMenuItems();
         }
 
         private void frame_Loaded(object sender, RoutedEventArgs e)
